@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BoostCoinMasterList : MasterList<BoostCoinMasterList, BoostCoinEntry>
+{
+    /// <summary>
+    /// Catalogue key for the base list. Keep its case as written.
+    /// </summary>
+    public BoostCoinMasterList() : base("boostcoin")
+    { }
+
+}

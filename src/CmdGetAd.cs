@@ -1,0 +1,83 @@
+using UnityEngine;
+using MessiGamesSDK;
+
+public class CmdGetAd : MonoBehaviour {
+	private const string RES_BEGIN = "[res]";
+	private const string RES_END = "[/res]";
+	
+	private static WWW www;
+	private static bool waiting = false;
+	private static float accumTime = 0;
+	private static BackendRes beRes;
+	
+	public static void GetAd(BackendRes cbfn) {
+		beRes = cbfn;
+		string platform = string.Empty;
+		
+		if (Application.platform == RuntimePlatform.IPhonePlayer) {
+			platform = "ios";
+		} else if (Application.platform == RuntimePlatform.Android) {
+			platform = "and";
+		} else if (Application.platform == RuntimePlatform.OSXWebPlayer ||
+		           Application.platform == RuntimePlatform.WindowsWebPlayer) {
+			platform = "web";
+		} else {
+			platform = "unk";
+		}
+		
+		string strencoded = StringUtil.EncodeTo64(Utils.GetDeviceUniqueId());
+		string datancoded = string.Format("sj.{0}.{1}.{2}",CurrentBundleVersion.version,platform,strencoded);
+		
+		WWWForm form = new WWWForm();
+		form.AddField("op", "ga");
+		form.AddField("dt", datancoded);
+		
+		www = new WWW(BlackLordInfo.Instance.GetURL(), form);
+		
+		waiting = true;
+		accumTime = 0;
+	}
+	
+	public static void Update () {
+		if (waiting) {
+			if (www.isDone) {
+				waiting = false;
+				if (www.error == null) {
+					string strresp = System.Text.Encoding.ASCII.GetString(www.bytes);
+					
+					if (strresp != null) {
+						// Get the response
+						int resbeginpos = strresp.IndexOf(RES_BEGIN);
+						if (resbeginpos != -1) {
+							string strinside = strresp.Substring(resbeginpos+RES_BEGIN.Length, strresp.IndexOf(RES_END)-resbeginpos-RES_END.Length+1);
+							beRes(true, StringUtil.DecodeFrom64(strinside));
+							return;
+						} else {
+							// Get the error
+							int errbeginpos = strresp.IndexOf("[err]");
+							if (errbeginpos != -1) {
+								string strinside = strresp.Substring(errbeginpos+"[err]".Length, strresp.IndexOf ("[/err]")-errbeginpos-"[/err]".Length+1);
+								beRes(false, strinside);
+							} else {
+								beRes(false, "Error parsing the response from server. Response: "+strresp+" Error: "+www.error);
+							}
+							return;
+						}
+					} else {
+						beRes(false, "The response was null");
+						return;
+					}
+				} else {
+					beRes(false, www.error);
+				}
+			} else {
+				accumTime += Time.deltaTime;
+				if (accumTime > 10) {
+					Debug.Log ("Timeout");
+					waiting = false;
+					beRes(false, www.error);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// Marker component, and its methods are empty.
+/// </summary>
+public class IgnoreBoundingBox : UnityEngine.MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}
