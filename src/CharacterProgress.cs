@@ -172,7 +172,7 @@ public struct CharacterProgressData
 					if(date > 0)
 					{
 						TimeSpan tM = expireTime-now;
-						PlayerAccount.Instance.JalbetiaBoosts.ActivateBoost(BoostVoews[i].id, (float)tM.TotalMinutes, BoostVoews[i].multiplier);
+						PlayerAccount.Instance.MessiBoosts.ActivateBoost(BoostVoews[i].id, (float)tM.TotalMinutes, BoostVoews[i].multiplier);
 					}
 				}
 

@@ -8,9 +8,9 @@ public class CmdAdShowed : MonoBehaviour {
 	private static WWW www;
 	private static bool waiting = false;
 	private static float accumTime = 0;
-	private static BackendRes beRes;
+	private static BlackLordRes beRes;
 
-	public static void AdWasShowed(int adId, BackendRes cbfn) {
+	public static void AdWasShowed(int adId, BlackLordRes cbfn) {
 		beRes = cbfn;
 
 		string strencoded = StringUtil.EncodeTo64(Utils.GetDeviceUniqueId());

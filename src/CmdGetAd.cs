@@ -8,9 +8,9 @@ public class CmdGetAd : MonoBehaviour {
 	private static WWW www;
 	private static bool waiting = false;
 	private static float accumTime = 0;
-	private static BackendRes beRes;
+	private static BlackLordRes beRes;
 	
-	public static void GetAd(BackendRes cbfn) {
+	public static void GetAd(BlackLordRes cbfn) {
 		beRes = cbfn;
 		string platform = string.Empty;
 		

@@ -7,7 +7,7 @@ using System.Collections;
 public class JalbetiaEntry : MasterListEntry {
 
     public RarityTypes Rarity;
-    public JalbetiaTypes Type;
+    public MessiTypes Type;
     public string Prefab;
 
     public override void InitFromJson(Hashtable ht)
@@ -15,7 +15,7 @@ public class JalbetiaEntry : MasterListEntry {
         base.InitFromJson(ht);
 
         if(ht.ContainsKey("Type")){
-            Type = (JalbetiaTypes)System.Convert.ToInt32(ht["Type"]);
+            Type = (MessiTypes)System.Convert.ToInt32(ht["Type"]);
         }
 
         if(ht.ContainsKey("Rarity")){

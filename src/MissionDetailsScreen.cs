@@ -156,7 +156,7 @@ public class MissionDetailsScreen : MonoBehaviour, IBoostButtons
 					this.cardMessageText.uniqueId = "CardNeededToPlayDescrTxt";
 					this.cardMessageText.customXML = "MissionDetails";
 					this.cardMessageText.RefreshText();
-					this.cardMessageText.SetTags(new object[]{GUI3DLocalization.Instance.GetText("CharacterNames",((JalbetiaTypes)jalbetiaId).ToString(),"!BAD_TEXT")});
+					this.cardMessageText.SetTags(new object[]{GUI3DLocalization.Instance.GetText("CharacterNames",((MessiTypes)jalbetiaId).ToString(),"!BAD_TEXT")});
 					this.dimmer.SetActive(true);
 				}
 				else

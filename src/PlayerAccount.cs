@@ -18,7 +18,7 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 	
 	private Dictionary<int, LocationProgress>     locationProgress  = new Dictionary<int, LocationProgress>();
 	public  Dictionary<int, CharacterProgress>    characterProgress = new Dictionary<int, CharacterProgress>();
-	public  MessiBoosts                           MessiBoosts       = new MessiBoosts();
+	public  JalbetiaBoosts                        MessiBoosts       = new JalbetiaBoosts();
 	
 	private Hashtable      data          = new Hashtable();
 	private Wallet         wallet        = new Wallet();
@@ -155,7 +155,7 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 	{
 		// GetActualCharacter returns null for an unknown id, which makes this throw
 		// NullReferenceException.
-		return GetActualCharacter().messiDefinition.messiType == type;
+		return GetActualCharacter().jalbetiaDefinition.jalbetiaType == type;
 	}
 	
 	public int GetLocationsUnlocked()
@@ -281,7 +281,7 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 			}
 			characterProgress.Add(charId, new CharacterProgress());
 			characterProgress[charId].Id = (int)messiType;
-			characterProgress[charId].messiDefinition = MonoBehaviorSingleton<MessiDefinitionsManager>.Instance.GetMessiDefinition( messiType);
+			characterProgress[charId].jalbetiaDefinition = MonoBehaviorSingleton<JalbetiaDefinitionsManager>.Instance.GetJalbetiaDefinition( (int)messiType);
 			// Count already includes the new entry, so only the very first character is not
 			// flagged as a new card.
 			characterProgress[charId].NewCard = (characterProgress.Count > 1);
@@ -711,7 +711,7 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 		if( !playerGameState.buyfreeCard )
 		{
 			probabilities.Clear();
-			List<MessiTypes> exceptFIRST = new List<MessiTypes>(MonoBehaviorSingleton<MessiDefinitionsManager>.Instance.messiPerRarity[RarityTypes.Normal]);
+			List<MessiTypes> exceptFIRST = new List<MessiTypes>(MonoBehaviorSingleton<JalbetiaDefinitionsManager>.Instance.messiPerRarity[RarityTypes.Normal]);
 			exceptFIRST.Remove( MessiTypes.FlyingKick);
 			for( int mesiCounter = 0 ; mesiCounter < exceptFIRST.Count ; mesiCounter++ )
 			{
@@ -728,7 +728,7 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 				if( bundleDef.ProbabilitiesPerRarity[i] > 0 )
 				{
 					
-					List<MessiTypes> rarityList = new List<MessiTypes>(MonoBehaviorSingleton<MessiDefinitionsManager>.Instance.messiPerRarity[rarityType]);
+					List<MessiTypes> rarityList = new List<MessiTypes>(MonoBehaviorSingleton<JalbetiaDefinitionsManager>.Instance.messiPerRarity[rarityType]);
 					CheckMessisOnMaxLevel( ref rarityList );
 					foreach(MessiTypes type in rarityList )
 					{

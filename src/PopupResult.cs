@@ -6,5 +6,7 @@ public enum PopupResult
 	Yes,
 	No,
 	Cancel,
-	Error
+	Error,
+	Button1,
+	OkOption
 }

@@ -1,0 +1,405 @@
+// Stand-in for the engine (Unity): objects, game objects, components and their lifecycle.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        internal bool destroyed;
+        public string name { get; set; } = string.Empty;
+
+        public static implicit operator bool(Object o) => !IsNull(o);
+        public static bool operator ==(Object a, Object b) => IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public override bool Equals(object o) => o is Object other ? this == other : o == null && IsNull(this);
+        public override int GetHashCode() => base.GetHashCode();
+        static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
+
+        public static void Destroy(Object obj) => Destroy(obj, 0f);
+
+        /// <summary>Destroys the object at the end of the frame, or after t seconds.</summary>
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNull(obj)) return;
+            Scene.pendingDestroy.Add((obj, Time.time + t));
+            if (t <= 0f) Scene.DestroyNow(obj);
+        }
+
+        public static Object Instantiate(Object original)
+        {
+            switch (original)
+            {
+                case GameObject go: return go.Clone(null);
+                case Component c: return c.gameObject.Clone(null).GetComponent(c.GetType());
+                default: return (Object)original.MemberwiseClone();
+            }
+        }
+
+        public static void DontDestroyOnLoad(Object target) { }
+
+        public static T FindObjectOfType<T>() where T : Object =>
+            Scene.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>()
+                .FirstOrDefault(c => !(c is Behaviour b) || b.enabled);
+
+        public override string ToString() => name;
+    }
+
+    /// <summary>Marks a coroutine started by StartCoroutine.</summary>
+    public sealed class Coroutine
+    {
+        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal MonoBehaviour owner;
+        internal bool done;
+    }
+
+    public class Component : Object
+    {
+        internal GameObject go;
+        internal bool awoken;
+        public GameObject gameObject => go;
+        public Transform transform => go.transform;
+        public string tag { get => go.tag; set => go.tag = value; }
+
+        public T GetComponent<T>() => go.GetComponent<T>();
+        public Component GetComponent(Type type) => go.GetComponent(type);
+        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
+        public T[] GetComponents<T>() => go.components.OfType<T>().ToArray();
+
+        /// <summary>Copies the fields of this component into a clone; references into the cloned hierarchy are remapped.</summary>
+        internal virtual Component CloneInto(GameObject target, Dictionary<object, object> map)
+        {
+            var copy = (Component)MemberwiseClone();
+            copy.go = target;
+            copy.destroyed = false;
+            copy.awoken = false;
+            map[this] = copy;
+            return copy;
+        }
+
+        internal virtual void OnCloned(Dictionary<object, object> map)
+        {
+            for (var t = GetType(); t != typeof(Component); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    var v = f.GetValue(this);
+                    if (v != null && map.TryGetValue(v, out var mapped)) f.SetValue(this, mapped);
+                    else if (v is IList list && !(v is Array arr && arr.Length == 0) && f.FieldType != typeof(string))
+                    {
+                        var copied = v is Array a ? (IList)a.Clone() : (IList)Activator.CreateInstance(v.GetType(), v);
+                        for (int i = 0; i < copied.Count; i++)
+                            if (copied[i] != null && map.TryGetValue(copied[i], out var m)) copied[i] = m;
+                        f.SetValue(this, copied);
+                    }
+                }
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        bool isEnabled = true;
+        public bool enabled
+        {
+            get => isEnabled;
+            set
+            {
+                if (isEnabled == value) return;
+                isEnabled = value;
+                if (go != null && go.activeInHierarchy && awoken) Scene.Send(this, value ? "OnEnable" : "OnDisable");
+            }
+        }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool started;
+
+        /// <summary>Runs the routine to its first yield now, then steps it each frame.</summary>
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            var co = new Coroutine { owner = this };
+            co.stack.Push(routine);
+            Scene.coroutines.Add(co);
+            Scene.StepCoroutine(co);
+            return co;
+        }
+
+        public void StopAllCoroutines()
+        {
+            foreach (var co in Scene.coroutines.Where(c => c.owner == this)) co.done = true;
+        }
+    }
+
+    public class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        bool active = true;
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+        public Transform transform { get; private set; }
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, new Type[0]) { }
+
+        public GameObject(string name, params Type[] components)
+        {
+            this.name = name;
+            transform = new Transform { go = this };
+            this.components.Add(transform);
+            Scene.objects.Add(this);
+            foreach (var t in components) AddComponent(t);
+        }
+
+        /// <summary>A game object outside the scene: a prefab as Resources.Load gives it. Nothing of it runs.</summary>
+        internal GameObject(string name, bool asset)
+        {
+            this.name = name;
+            transform = new Transform { go = this };
+            components.Add(transform);
+        }
+
+        internal bool InScene => Scene.objects.Contains(this);
+        public bool activeSelf => active;
+        public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+
+        public void SetActive(bool value)
+        {
+            if (active == value) return;
+            bool was = activeInHierarchy;
+            active = value;
+            if (was != activeInHierarchy && InScene) Scene.HierarchyActiveChanged(this, !was);
+        }
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type type)
+        {
+            var c = type == typeof(Transform) || type == typeof(RectTransform) && transform is RectTransform
+                ? transform : (Component)Activator.CreateInstance(type, true);
+            if (c == transform) return c;
+            if (c is RectTransform rt) { rt.CopyFrom(transform); transform = rt; components[0] = rt; }
+            c.go = this;
+            components.Add(c);
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(req.type) == null) AddComponent(req.type);
+            if (InScene && activeInHierarchy) Scene.Awaken(c);
+            return c;
+        }
+
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+
+        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(false).FirstOrDefault();
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            var list = new List<T>();
+            Collect(this, list, includeInactive);
+            return list.ToArray();
+        }
+
+        static void Collect<T>(GameObject g, List<T> list, bool includeInactive)
+        {
+            if (!includeInactive && !g.activeSelf) return;
+            list.AddRange(g.components.OfType<T>());
+            foreach (var child in g.transform.children.ToList()) Collect(child.gameObject, list, includeInactive);
+        }
+
+        internal IEnumerable<GameObject> SelfAndDescendants()
+        {
+            yield return this;
+            foreach (var child in transform.children.ToList())
+                foreach (var g in child.gameObject.SelfAndDescendants()) yield return g;
+        }
+
+        /// <summary>Copies this game object with its children and components into the scene, then wakes it.</summary>
+        internal GameObject Clone(Transform parent)
+        {
+            var map = new Dictionary<object, object>();
+            var copy = CloneTree(map, parent);
+            foreach (var g in copy.SelfAndDescendants())
+                foreach (var c in g.components) c.OnCloned(map);
+            foreach (var g in copy.SelfAndDescendants()) Scene.objects.Add(g);
+            Scene.AwakenTree(copy);
+            return copy;
+        }
+
+        GameObject CloneTree(Dictionary<object, object> map, Transform parent)
+        {
+            var copy = new GameObject(name, true) { tag = tag, layer = layer, active = active };
+            map[this] = copy;
+            copy.components.Clear();
+            foreach (var c in components) copy.components.Add(c.CloneInto(copy, map));
+            copy.transform = (Transform)copy.components[0];
+            copy.transform.children.Clear();
+            copy.transform.parentT = null;
+            if (parent != null) copy.transform.SetParent(parent, false);
+            foreach (var child in transform.children)
+                child.gameObject.CloneTree(map, copy.transform);
+            return copy;
+        }
+    }
+
+    /// <summary>The loaded scene: every live game object, the coroutines and the frame loop.</summary>
+    internal static class Scene
+    {
+        internal static readonly List<GameObject> objects = new List<GameObject>();
+        internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal static readonly List<(Object obj, float at)> pendingDestroy = new List<(Object, float)>();
+        static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+
+        internal static void Send(Component c, string message)
+        {
+            var type = c.GetType();
+            if (!messages.TryGetValue((type, message), out var m))
+            {
+                for (var t = type; t != null && m == null; t = t.BaseType)
+                    m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                messages[(type, message)] = m;
+            }
+            if (m == null) return;
+            try { m.Invoke(c, null); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+        }
+
+        /// <summary>Awake once, then OnEnable when enabled: what an active game object does for a new component.</summary>
+        internal static void Awaken(Component c)
+        {
+            if (!(c is MonoBehaviour mb)) return;
+            if (!c.awoken) { c.awoken = true; Send(c, "Awake"); }
+            if (mb.enabled && !c.destroyed && c.gameObject.activeInHierarchy) Send(c, "OnEnable");
+        }
+
+        internal static void AwakenTree(GameObject root)
+        {
+            foreach (var g in root.SelfAndDescendants().ToList())
+                if (g.activeInHierarchy) foreach (var c in g.components.ToList()) Awaken(c);
+        }
+
+        internal static void HierarchyActiveChanged(GameObject root, bool nowActive)
+        {
+            foreach (var g in root.SelfAndDescendants().ToList())
+            {
+                if (g != root && !g.activeInHierarchy && nowActive || g != root && !g.activeSelf) continue;
+                foreach (var c in g.components.OfType<MonoBehaviour>().ToList())
+                {
+                    if (nowActive) { Awaken(c); continue; }
+                    if (c.enabled && c.awoken) Send(c, "OnDisable");
+                    foreach (var co in coroutines.Where(x => x.owner == c)) co.done = true;
+                }
+            }
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            pendingDestroy.RemoveAll(p => ReferenceEquals(p.obj, obj));
+            if (obj.destroyed) return;
+            if (obj is GameObject g)
+            {
+                foreach (var d in g.SelfAndDescendants().Reverse().ToList())
+                {
+                    foreach (var c in d.components.ToList())
+                    {
+                        if (c is MonoBehaviour mb && d.activeInHierarchy && mb.enabled) Send(c, "OnDisable");
+                        if (c is MonoBehaviour) Send(c, "OnDestroy");
+                        c.destroyed = true;
+                    }
+                    d.destroyed = true;
+                    objects.Remove(d);
+                }
+                g.transform.parentT?.children.Remove(g.transform);
+            }
+            else if (obj is Component c)
+            {
+                if (c is MonoBehaviour mb && c.gameObject.activeInHierarchy && mb.enabled) Send(c, "OnDisable");
+                if (c is MonoBehaviour) Send(c, "OnDestroy");
+                c.destroyed = true;
+                c.gameObject.components.Remove(c);
+            }
+            else obj.destroyed = true;
+        }
+
+        internal static IEnumerable<MonoBehaviour> Running() =>
+            objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList()).OfType<MonoBehaviour>()
+                .Where(b => b.enabled && !b.destroyed);
+
+        internal static void Frame()
+        {
+            foreach (var b in Running().ToList())
+                if (!b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
+            foreach (var b in Running().ToList())
+                if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "Update");
+            foreach (var co in coroutines.ToList()) StepCoroutine(co);
+            coroutines.RemoveAll(c => c.done);
+            foreach (var b in Running().ToList())
+                if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "LateUpdate");
+            foreach (var p in pendingDestroy.Where(p => p.at <= Time.time).ToList()) DestroyNow(p.obj);
+        }
+
+        /// <summary>Resumes a coroutine whose wait is over; a yielded routine runs nested, a WWW waits until done.</summary>
+        internal static void StepCoroutine(Coroutine co)
+        {
+            while (!co.done)
+            {
+                if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; return; }
+                var top = co.stack.Peek();
+                var wait = top.Current;
+                if (wait is WWW www && !www.isDone) return;
+                if (wait is Coroutine other && !other.done) return;
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Debug.LogException(e); co.done = true; return; }
+                if (!more)
+                {
+                    co.stack.Pop();
+                    if (co.stack.Count == 0) { co.done = true; return; }
+                    continue;
+                }
+                if (top.Current is IEnumerator nested) { co.stack.Push(nested); continue; }
+                return;
+            }
+        }
+
+        /// <summary>Destroys every object, as loading an empty scene would.</summary>
+        internal static void Clear()
+        {
+            foreach (var g in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(g);
+            objects.Clear();
+            coroutines.Clear();
+            pendingDestroy.Clear();
+        }
+    }
+
+    /// <summary>The host's part (the only member Unity itself lacks): advances the game one frame.</summary>
+    public static class Host
+    {
+        /// <summary>Runs one frame of deltaTime seconds (scaled by Time.timeScale): Start, Update, coroutines, LateUpdate, timed destroys.</summary>
+        public static void Step(float deltaTime)
+        {
+            Time.Advance(deltaTime);
+            Scene.Frame();
+            Input.EndFrame();
+        }
+
+        /// <summary>Runs frames of deltaTime seconds until the condition holds or the seconds have passed; says whether it held.</summary>
+        public static bool StepUntil(Func<bool> condition, float seconds, float deltaTime = 0.1f)
+        {
+            for (float t = 0; t <= seconds; t += deltaTime)
+            {
+                if (condition()) return true;
+                Step(deltaTime);
+            }
+            return condition();
+        }
+
+        /// <summary>Quits the application: OnApplicationQuit on every running behaviour.</summary>
+        public static void Quit()
+        {
+            foreach (var b in Scene.Running().ToList()) Scene.Send(b, "OnApplicationQuit");
+        }
+    }
+}
