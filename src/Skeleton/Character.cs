@@ -68,6 +68,9 @@ public class EvnWaitForTimer : IEvent { public EvnWaitForTimer(float t) { } publ
 
 public class GameEvent { }
 
+/// <summary>Dispatched by ComboManager when enemies are taken in a row; CharStateMachine listens for it by name.</summary>
+public class StartComboEvent : GameEvent { }
+
 public class CharChangeState : GameEvent
 {
     public IAction CurrentState;

@@ -107,6 +107,8 @@ public class ComboManager : MonoBehaviorSingleton<ComboManager>
 {
     public void Restart() => throw new NotImplementedException();
     public void Reset() => throw new NotImplementedException();
+    /// <summary>An attack took an enemy: counts it in the row, and dispatches StartComboEvent when the row is long enough.</summary>
+    public void EnemyTaken() => throw new NotImplementedException();
 }
 
 public class SocialManager : MonoBehaviorSingleton<SocialManager>

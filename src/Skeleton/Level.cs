@@ -47,6 +47,8 @@ public class LevelRandomManager : MonoBehaviorSingleton<LevelRandomManager>
     public void SetConnectorsToInstantiate(int count) => throw new NotImplementedException();
     public void SetCurrentSurvivalLocation(int id) => throw new NotImplementedException();
     public void reset(bool a, bool b) => throw new NotImplementedException();
+    /// <summary>The placed chunk whose bounds hold the position (height ignored), or null. Used by MissionManager.IsCurrentChunkEnd.</summary>
+    public ChunkItemRoot GetChunkAt(Vector3 position) => throw new NotImplementedException();
 }
 
 public class BossBehavior : MonoBehaviour { }
