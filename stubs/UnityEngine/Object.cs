@@ -10,7 +10,13 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        public string name { get; set; } = string.Empty;
+        string objectName = string.Empty;
+        /// <summary>A component's name is its game object's.</summary>
+        public string name
+        {
+            get => this is Component c && c.go != null ? c.go.name : objectName;
+            set { if (this is Component c && c.go != null) c.go.name = value; else objectName = value; }
+        }
 
         public static implicit operator bool(Object o) => !IsNull(o);
         public static bool operator ==(Object a, Object b) => IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);
@@ -377,10 +383,12 @@ namespace UnityEngine
     /// <summary>The host's part (the only member Unity itself lacks): advances the game one frame.</summary>
     public static class Host
     {
-        /// <summary>Runs one frame of deltaTime seconds (scaled by Time.timeScale): Start, Update, coroutines, LateUpdate, timed destroys.</summary>
+        /// <summary>Runs one frame of deltaTime seconds (scaled by Time.timeScale): Start, Update, coroutines, LateUpdate, timed destroys.
+        /// While web requests are in flight the frame also takes that much real time, at most, for them to answer.</summary>
         public static void Step(float deltaTime)
         {
             Time.Advance(deltaTime);
+            WWW.WaitForRequests(deltaTime);
             Scene.Frame();
             Input.EndFrame();
         }

@@ -85,7 +85,25 @@ namespace UnityEngine
         /// <summary>Moves by motion; a downward move stops on the top of a collider under the capsule.</summary>
         public CollisionFlags Move(Vector3 motion)
         {
-            throw new NotImplementedException(); // engine helper
+            var from = transform.position;
+            var to = from + motion;
+            isGrounded = false;
+            if (motion.y <= 0)
+            {
+                float foot = center.y - height / 2, top = float.NegativeInfinity;
+                float x = to.x + center.x, z = to.z + center.z;
+                foreach (var box in Scene.objects.Where(g => g != gameObject && g.activeInHierarchy)
+                             .SelectMany(g => g.components.OfType<BoxCollider>()).Where(b => b.enabled))
+                {
+                    var b = box.bounds;
+                    if (x + radius > b.min.x && x - radius < b.max.x && z + radius > b.min.z && z - radius < b.max.z
+                        && b.max.y <= from.y + foot + 1e-3f && b.max.y >= to.y + foot && b.max.y > top) top = b.max.y;
+                }
+                if (top > float.NegativeInfinity) { to.y = top - foot; isGrounded = true; }
+            }
+            transform.position = to;
+            velocity = Time.deltaTime > 0 ? (to - from) / Time.deltaTime : Vector3.zero;
+            return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
         }
     }
 
