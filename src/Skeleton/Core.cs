@@ -4,16 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class MonoBehaviorSingleton<T> : MonoBehaviour where T : MonoBehaviour
-{
-    public static T Instance => throw new NotImplementedException();
-    public static bool IsAvailable() => throw new NotImplementedException();
-    protected bool setToNullAfterDestroy = true;
-    protected bool Destroyed => throw new NotImplementedException();
-    protected virtual void Initialize() => throw new NotImplementedException();
-    protected virtual void Destroy() => throw new NotImplementedException();
-}
-
 public class MasterListEntry
 {
     public string Id;
@@ -32,58 +22,6 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 {
     protected virtual void InitializeMasterLists() => throw new NotImplementedException();
     public virtual void Update() => throw new NotImplementedException();
-}
-
-public static class CurrentBundleVersion
-{
-    public static string version => throw new NotImplementedException();
-    public static void Serialize(Hashtable ht) => throw new NotImplementedException();
-    public static string Deserialize(Hashtable ht) => throw new NotImplementedException();
-}
-
-public static class StringUtil
-{
-    public static string EncodeTo64(string s) => throw new NotImplementedException();
-    public static string DecodeFrom64(string s) => throw new NotImplementedException();
-}
-
-public static class Utils
-{
-    public static string GetDeviceUniqueId() => throw new NotImplementedException();
-}
-
-namespace ObneLioSDK
-{
-    public static class Hasher
-    {
-        public static string HashBySHA256(string s) => throw new NotImplementedException();
-    }
-}
-
-public class CounterTimer
-{
-    public CounterTimer(float length) => throw new NotImplementedException();
-    public bool Finished => throw new NotImplementedException();
-    public void Update(float dt) => throw new NotImplementedException();
-    public void Reset() => throw new NotImplementedException();
-    public void ResetToLength(float length) => throw new NotImplementedException();
-}
-
-public class Wallet
-{
-    public int SoftCash;
-    public int HardCash;
-    public bool CanPurchaseHard(int amount) => throw new NotImplementedException();
-    public void Serialize(Hashtable ht) => throw new NotImplementedException();
-    public void Deserialize(Hashtable ht) => throw new NotImplementedException();
-}
-
-public class PlayerGameState
-{
-    public bool firstMissionWon, tutorialBoostDone, tutorialBoostStarted, firstTimeSurvivalDeath, isTutorialGamePlayDone, sideQuest, allLocationsUnlocked, buyfreeCard;
-    public void SetEnemyTutorialShown(EnemyType type) => throw new NotImplementedException();
-    public void Serialize(Hashtable ht) => throw new NotImplementedException();
-    public void Deserialize(Hashtable ht) => throw new NotImplementedException();
 }
 
 public struct JalbetiaDefinition

@@ -87,6 +87,13 @@ namespace UnityEngine
         public static void OpenURL(string url) { openedURL = url; Debug.Log("OpenURL " + url); }
     }
 
+    public static class SystemInfo
+    {
+        /// <summary>An id of this machine (hash of its name and user), the same on every run.</summary>
+        public static string deviceUniqueIdentifier =>
+            Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName))).ToLowerInvariant();
+    }
+
     /// <summary>Preferences saved as JSON in the file that PLAYERPREFS_FILE names (default playerprefs.json in the working folder).</summary>
     public static class PlayerPrefs
     {
