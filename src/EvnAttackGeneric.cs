@@ -1,0 +1,10 @@
+/// <summary>
+/// A tap.
+/// </summary>
+public class EvnAttackGeneric : CharEvent
+{
+    public override bool Check()
+    {
+        return InputManager.Tap();
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Sliding off a ledge: the same drop as EvnFallDown.
+/// </summary>
+public class EvnNotTouchGround : EvnFallDown
+{
+}
