@@ -44,6 +44,11 @@ public class BlackLordInfo : MonoBehaviorSingleton<BlackLordInfo>
 		}
 	}
 
+	void Update() {
+		CmdGetAd.Update();
+		CmdAdShowed.Update();
+	}
+
 	public void SetServerRedirectUrl(string url){
 		serverRedirectUrl = url;
 	}

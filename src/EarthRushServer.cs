@@ -33,7 +33,7 @@ public class EarthRushServer : GameServer
     private List<IInitCatalogs> initCatalogsList = new List<IInitCatalogs>();
     public bool IsReady
     {
-        get { return ( ( serverFlag & ~Flags.Achievements ) != Flags.None ) || this.isReadyByTimeOut; }
+        get { return ( ( serverFlag | Flags.Achievements ) == (Flags)( (int)Flags.Achievements * 2 - 1 ) ) || this.isReadyByTimeOut; }
     }
 
     /// <summary>

@@ -15,7 +15,7 @@ namespace UnityEngine
         public void AddField(string name, string value) => fields.Add(new KeyValuePair<string, string>(name, value));
     }
 
-    /// <summary>A POST request running in the background; isDone turns true when the answer (or the failure) is in.</summary>
+    /// <summary>A GET or POST request running in the background; isDone turns true when the answer (or the failure) is in.</summary>
     public class WWW : IDisposable
     {
         /// <summary>One client for every request; it goes through HttpClient.DefaultProxy (HTTP_PROXY), read at each request.</summary>
@@ -26,6 +26,9 @@ namespace UnityEngine
         volatile bool done;
         string failure;
         byte[] answer = new byte[0];
+
+        /// <summary>Gets the URL.</summary>
+        public WWW(string url) : this(url, (HttpContent)null) { }
 
         /// <summary>Posts the form's fields, form-urlencoded.</summary>
         public WWW(string url, WWWForm form) : this(url, new FormUrlEncodedContent(form.fields)) { }
@@ -51,7 +54,7 @@ namespace UnityEngine
         {
             try
             {
-                using var response = await client.PostAsync(url, content, cancel.Token);
+                using var response = content == null ? await client.GetAsync(url, cancel.Token) : await client.PostAsync(url, content, cancel.Token);
                 answer = await response.Content.ReadAsByteArrayAsync(cancel.Token);
                 if (!response.IsSuccessStatusCode) failure = $"{(int)response.StatusCode} {response.ReasonPhrase}";
             }
