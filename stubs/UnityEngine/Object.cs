@@ -51,6 +51,10 @@ namespace UnityEngine
             Scene.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>()
                 .FirstOrDefault(c => !(c is Behaviour b) || b.enabled);
 
+        /// <summary>Every component of that type in the scene; inactive objects' ones too when asked.</summary>
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object =>
+            Scene.objects.Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
+
         public override string ToString() => name;
     }
 

@@ -1,0 +1,7 @@
+/// <summary>
+/// Decides whether an incentive prompt shows now.
+/// </summary>
+public abstract class PriorityEvaluatorBase
+{
+	public abstract bool Evaluate();
+}
