@@ -39,8 +39,8 @@ namespace UnityEngine
         {
             switch (original)
             {
-                case GameObject go: return go.Clone(null);
-                case Component c: return c.gameObject.Clone(null).GetComponent(c.GetType());
+                case GameObject go: return go.Clone(out _);
+                case Component c: c.gameObject.Clone(out var map); return (Object)map[c];
                 default: return (Object)original.MemberwiseClone();
             }
         }
@@ -48,8 +48,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) { }
 
         public static T FindObjectOfType<T>() where T : Object =>
-            Scene.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>()
-                .FirstOrDefault(c => !(c is Behaviour b) || b.enabled);
+            Scene.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
 
         public override string ToString() => name;
     }
@@ -60,6 +59,8 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal MonoBehaviour owner;
         internal bool done;
+        /// <summary>The frame it last ran in: a yield resumes in a later frame.</summary>
+        internal int frame = Time.frameCount;
     }
 
     public class Component : Object
@@ -76,32 +77,56 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public T[] GetComponents<T>() => go.components.OfType<T>().ToArray();
 
-        /// <summary>Copies the fields of this component into a clone; references into the cloned hierarchy are remapped.</summary>
-        internal virtual Component CloneInto(GameObject target, Dictionary<object, object> map)
+        /// <summary>A new component of this type on the cloned object; its fields come in CopyFieldsTo once the whole tree is cloned.</summary>
+        internal Component CloneInto(GameObject target, Dictionary<object, object> map)
         {
-            var copy = (Component)MemberwiseClone();
+            var copy = (Component)Activator.CreateInstance(GetType(), true);
             copy.go = target;
-            copy.destroyed = false;
-            copy.awoken = false;
             map[this] = copy;
             return copy;
         }
 
-        internal virtual void OnCloned(Dictionary<object, object> map)
+        /// <summary>Copies what the engine serializes: fields of engine types, and public or [SerializeField] fields of scripts,
+        /// deeply (arrays, lists, UnityEvents, plain classes); references into the cloned hierarchy go to the copies.</summary>
+        internal void CopyFieldsTo(Component copy, Dictionary<object, object> map) => CopyFields(this, copy, typeof(Component), map);
+
+        static void CopyFields(object from, object to, Type stop, Dictionary<object, object> map)
         {
-            for (var t = GetType(); t != typeof(Component); t = t.BaseType)
+            for (var t = from.GetType(); t != stop && t != null; t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    var v = f.GetValue(this);
-                    if (v != null && map.TryGetValue(v, out var mapped)) f.SetValue(this, mapped);
-                    else if (v is IList list && !(v is Array arr && arr.Length == 0) && f.FieldType != typeof(string))
-                    {
-                        var copied = v is Array a ? (IList)a.Clone() : (IList)Activator.CreateInstance(v.GetType(), v);
-                        for (int i = 0; i < copied.Count; i++)
-                            if (copied[i] != null && map.TryGetValue(copied[i], out var m)) copied[i] = m;
-                        f.SetValue(this, copied);
-                    }
-                }
+                    if (Serialized(f)) f.SetValue(to, CopyValue(f.GetValue(from), map));
+        }
+
+        static bool Serialized(FieldInfo f) => !f.IsDefined(typeof(NonSerializedAttribute)) && (f.DeclaringType.Assembly == typeof(Object).Assembly
+            || (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && Serializable(f.FieldType));
+
+        static bool Serializable(Type t)
+        {
+            if (t.IsArray) return Serializable(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
+            if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t == typeof(object)) return false;
+            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || typeof(Events.UnityEvent).IsAssignableFrom(t)
+                || t.IsDefined(typeof(SerializableAttribute), false) && !typeof(IEnumerable).IsAssignableFrom(t);
+        }
+
+        static object CopyValue(object v, Dictionary<object, object> map)
+        {
+            if (v == null || v is string || v is Delegate || v.GetType().IsValueType) return v;
+            if (map.TryGetValue(v, out var mapped)) return mapped;
+            if (v is Object) return v;
+            if (v is Array a)
+            {
+                var arr = (Array)a.Clone();
+                for (int i = 0; i < arr.Length; i++) arr.SetValue(CopyValue(a.GetValue(i), map), i);
+                return arr;
+            }
+            var type = v.GetType();
+            var copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+                ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            if (v is IList list) foreach (var x in list) ((IList)copy).Add(CopyValue(x, map));
+            else if (v is IDictionary dict) foreach (DictionaryEntry e in dict) ((IDictionary)copy)[e.Key] = CopyValue(e.Value, map);
+            else { map[v] = copy; CopyFields(v, copy, typeof(object), map); }
+            return copy;
         }
     }
 
@@ -122,7 +147,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool started;
+        [NonSerialized] internal bool started;
 
         /// <summary>Runs the routine to its first yield now, then steps it each frame.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -204,7 +229,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
-            Collect(this, list, includeInactive);
+            if (includeInactive || activeInHierarchy) Collect(this, list, includeInactive);
             return list.ToArray();
         }
 
@@ -222,13 +247,15 @@ namespace UnityEngine
                 foreach (var g in child.gameObject.SelfAndDescendants()) yield return g;
         }
 
-        /// <summary>Copies this game object with its children and components into the scene, then wakes it.</summary>
-        internal GameObject Clone(Transform parent)
+        /// <summary>Copies this game object with its children and components into the scene at its world place, then wakes it.</summary>
+        internal GameObject Clone(out Dictionary<object, object> map)
         {
-            var map = new Dictionary<object, object>();
-            var copy = CloneTree(map, parent);
-            foreach (var g in copy.SelfAndDescendants())
-                foreach (var c in g.components) c.OnCloned(map);
+            map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+            var copy = CloneTree(map, null);
+            foreach (var pair in map.Where(p => p.Key is Component).ToList()) ((Component)pair.Key).CopyFieldsTo((Component)pair.Value, map);
+            copy.name = name + "(Clone)";
+            copy.transform.localPosition = transform.position;
+            copy.transform.localRotation = transform.rotation;
             foreach (var g in copy.SelfAndDescendants()) Scene.objects.Add(g);
             Scene.AwakenTree(copy);
             return copy;
@@ -241,8 +268,6 @@ namespace UnityEngine
             copy.components.Clear();
             foreach (var c in components) copy.components.Add(c.CloneInto(copy, map));
             copy.transform = (Transform)copy.components[0];
-            copy.transform.children.Clear();
-            copy.transform.parentT = null;
             if (parent != null) copy.transform.SetParent(parent, false);
             foreach (var child in transform.children)
                 child.gameObject.CloneTree(map, copy.transform);
@@ -275,7 +300,7 @@ namespace UnityEngine
         /// <summary>Awake once, then OnEnable when enabled: what an active game object does for a new component.</summary>
         internal static void Awaken(Component c)
         {
-            if (!(c is MonoBehaviour mb)) return;
+            if (!(c is MonoBehaviour mb) || !c.gameObject.activeInHierarchy) return;
             if (!c.awoken) { c.awoken = true; Send(c, "Awake"); }
             if (mb.enabled && !c.destroyed && c.gameObject.activeInHierarchy) Send(c, "OnEnable");
         }
@@ -288,9 +313,8 @@ namespace UnityEngine
 
         internal static void HierarchyActiveChanged(GameObject root, bool nowActive)
         {
-            foreach (var g in root.SelfAndDescendants().ToList())
+            foreach (var g in Following(root).ToList())
             {
-                if (g != root && !g.activeInHierarchy && nowActive || g != root && !g.activeSelf) continue;
                 foreach (var c in g.components.OfType<MonoBehaviour>().ToList())
                 {
                     if (nowActive) { Awaken(c); continue; }
@@ -298,6 +322,14 @@ namespace UnityEngine
                     foreach (var co in coroutines.Where(x => x.owner == c)) co.done = true;
                 }
             }
+        }
+
+        /// <summary>The root and the descendants whose own flags are set: those whose activeInHierarchy follows the root's.</summary>
+        static IEnumerable<GameObject> Following(GameObject g)
+        {
+            yield return g;
+            foreach (var child in g.transform.children.ToList())
+                if (child.gameObject.activeSelf) foreach (var d in Following(child.gameObject)) yield return d;
         }
 
         internal static void DestroyNow(Object obj)
@@ -310,8 +342,8 @@ namespace UnityEngine
                 {
                     foreach (var c in d.components.ToList())
                     {
-                        if (c is MonoBehaviour mb && d.activeInHierarchy && mb.enabled) Send(c, "OnDisable");
-                        if (c is MonoBehaviour) Send(c, "OnDestroy");
+                        if (c.awoken && d.activeInHierarchy && ((MonoBehaviour)c).enabled) Send(c, "OnDisable");
+                        if (c.awoken) Send(c, "OnDestroy");
                         c.destroyed = true;
                     }
                     d.destroyed = true;
@@ -321,34 +353,36 @@ namespace UnityEngine
             }
             else if (obj is Component c)
             {
-                if (c is MonoBehaviour mb && c.gameObject.activeInHierarchy && mb.enabled) Send(c, "OnDisable");
-                if (c is MonoBehaviour) Send(c, "OnDestroy");
+                if (c.awoken && c.gameObject.activeInHierarchy && ((MonoBehaviour)c).enabled) Send(c, "OnDisable");
+                if (c.awoken) Send(c, "OnDestroy");
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
             }
             else obj.destroyed = true;
         }
 
-        internal static IEnumerable<MonoBehaviour> Running() =>
-            objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList()).OfType<MonoBehaviour>()
+        /// <summary>The enabled behaviours of active objects (engine ones such as AudioSource too).</summary>
+        internal static IEnumerable<Behaviour> Running() =>
+            objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList()).OfType<Behaviour>()
                 .Where(b => b.enabled && !b.destroyed);
+
+        static bool Live(Behaviour b) => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy && (!(b is MonoBehaviour m) || m.started);
 
         internal static void Frame()
         {
-            foreach (var b in Running().ToList())
+            foreach (var b in Running().OfType<MonoBehaviour>().ToList())
                 if (!b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
-            foreach (var b in Running().ToList())
-                if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "Update");
-            foreach (var co in coroutines.ToList()) StepCoroutine(co);
+            foreach (var b in Running().ToList()) if (Live(b)) Send(b, "Update");
+            foreach (var co in coroutines.ToList()) if (co.frame < Time.frameCount) StepCoroutine(co);
             coroutines.RemoveAll(c => c.done);
-            foreach (var b in Running().ToList())
-                if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "LateUpdate");
+            foreach (var b in Running().ToList()) if (Live(b)) Send(b, "LateUpdate");
             foreach (var p in pendingDestroy.Where(p => p.at <= Time.time).ToList()) DestroyNow(p.obj);
         }
 
         /// <summary>Resumes a coroutine whose wait is over; a yielded routine runs nested, a WWW waits until done.</summary>
         internal static void StepCoroutine(Coroutine co)
         {
+            co.frame = Time.frameCount;
             while (!co.done)
             {
                 if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; return; }
@@ -407,7 +441,7 @@ namespace UnityEngine
         /// <summary>Quits the application: OnApplicationQuit on every running behaviour.</summary>
         public static void Quit()
         {
-            foreach (var b in Scene.Running().ToList()) Scene.Send(b, "OnApplicationQuit");
+            foreach (var b in Scene.Running().OfType<MonoBehaviour>().ToList()) Scene.Send(b, "OnApplicationQuit");
         }
     }
 }

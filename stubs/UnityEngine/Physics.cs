@@ -10,12 +10,12 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
     }
 
-    /// <summary>An axis-aligned box around its transform's position (center and size scaled by the transform).</summary>
+    /// <summary>An axis-aligned box at its center in the transform's space, sized by the transform's scale (rotation ignored).</summary>
     public class BoxCollider : Collider
     {
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
-        public Bounds bounds => new Bounds(transform.position + Vector3.Scale(center, transform.localScale), Vector3.Scale(size, transform.localScale));
+        public Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale));
     }
 
     public struct RaycastHit

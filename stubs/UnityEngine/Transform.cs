@@ -1,4 +1,5 @@
 // Stand-in for the engine (Unity): the transform hierarchy.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -6,8 +7,8 @@ namespace UnityEngine
 {
     public class Transform : Component
     {
-        internal Transform parentT;
-        internal List<Transform> children = new List<Transform>();
+        [NonSerialized] internal Transform parentT;
+        [NonSerialized] internal List<Transform> children = new List<Transform>();
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
@@ -29,12 +30,18 @@ namespace UnityEngine
         }
 
         public Vector3 forward => rotation * Vector3.forward;
+        internal Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
 
-        public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(localScale, p);
+        /// <summary>A point in this transform's space to world space, through every parent's scale, rotation and position.</summary>
+        public Vector3 TransformPoint(Vector3 p)
+        {
+            var inParent = localPosition + localRotation * Vector3.Scale(localScale, p);
+            return parentT == null ? inParent : parentT.TransformPoint(inParent);
+        }
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
-            var local = Quaternion.Inverse(rotation) * (p - position);
+            var local = Quaternion.Inverse(localRotation) * ((parentT == null ? p : parentT.InverseTransformPoint(p)) - localPosition);
             return new Vector3(local.x / localScale.x, local.y / localScale.y, local.z / localScale.z);
         }
 
@@ -65,15 +72,6 @@ namespace UnityEngine
             }
             return t;
         }
-
-        internal override Component CloneInto(GameObject target, Dictionary<object, object> map)
-        {
-            var copy = (Transform)base.CloneInto(target, map);
-            copy.children = new List<Transform>();
-            return copy;
-        }
-
-        internal override void OnCloned(Dictionary<object, object> map) { }
     }
 
     public class RectTransform : Transform
