@@ -15,9 +15,11 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeScale { get; set; } = 1f;
+        public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
         {
+            frameCount++;
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
@@ -85,6 +87,13 @@ namespace UnityEngine
         /// <summary>The last URL that the game asked to open.</summary>
         public static string openedURL { get; private set; }
         public static void OpenURL(string url) { openedURL = url; Debug.Log("OpenURL " + url); }
+    }
+
+    public static class SystemInfo
+    {
+        /// <summary>An id of this machine (hash of its name and user), the same on every run.</summary>
+        public static string deviceUniqueIdentifier =>
+            Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName))).ToLowerInvariant();
     }
 
     /// <summary>Preferences saved as JSON in the file that PLAYERPREFS_FILE names (default playerprefs.json in the working folder).</summary>
