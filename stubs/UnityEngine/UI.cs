@@ -59,14 +59,6 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-
-        /// <summary>A copy starts with no listeners: those added at run time stay with the original, as in Unity.</summary>
-        internal override Component CloneInto(GameObject target, Dictionary<object, object> map)
-        {
-            var copy = (Button)base.CloneInto(target, map);
-            copy.onClick = new ButtonClickedEvent();
-            return copy;
-        }
     }
 
     public class Shadow : MonoBehaviour
