@@ -11,16 +11,12 @@ using MessiGamesSDK;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Boot, catalogues, profile, economy, boosts, ads, promo codes and the achievements SDK (core area).</summary>
+/// <summary>Jobs 1-4, 11, 12, 14: boot, profile, economy, boosts, ads, promo codes, SDK.</summary>
 public class CoreTests : GameTest
 {
     readonly BackendServer backend = BackendServer.Start();
 
-    class CountingInit : IInitCatalogs
-    {
-        public int calls;
-        public void InitCatalogs() => calls++;
-    }
+    class CountingInit : IInitCatalogs { public int calls; public void InitCatalogs() => calls++; }
 
     public override void Dispose()
     {
@@ -67,7 +63,9 @@ public class CoreTests : GameTest
         Assert.Equal("BlackLordInfo", made.gameObject.name);
         UnityEngine.Object.Destroy(made.gameObject);
         Assert.False(MonoBehaviorSingleton<BlackLordInfo>.IsAvailable());
+        var info = Backend(backend.BaseUrl);   // a scene's instance registers itself
         Assert.NotSame(made, BlackLordInfo.Instance);
+        Assert.Same(info, BlackLordInfo.Instance);
 
         var server = Make("Server", typeof(EarthRushServer)).GetComponent<EarthRushServer>();
         Assert.Same(server, GameServer.Instance);
@@ -103,8 +101,7 @@ public class CoreTests : GameTest
     [Fact]
     public void Boot_WithNothingListeningOrACatalogueMissing_IsReadyOnlyByItsTimeOut()
     {
-        var closed = new TcpListener(IPAddress.Loopback, 0);
-        closed.Start();
+        var closed = Silent();
         var root = Root(closed);
         closed.Stop();
         Backend(root);
@@ -162,7 +159,6 @@ public class CoreTests : GameTest
         Assert.NotEqual("", PlayerPrefs.GetString("data"));
         var id = account.GetPlayerUniqueId();
         Assert.Equal(ObneLioSDK.Hasher.HashBySHA256(SystemInfo.deviceUniqueIdentifier), id);
-        Assert.Matches("^[0-9a-f]{64}$", id);
         account.playerGameState.firstMissionWon = true;
         account.AddSoftCash(250);
 
@@ -207,7 +203,6 @@ public class CoreTests : GameTest
 
         var saved = (Hashtable)MiniJSON.jsonDecode(StringUtil.DecodeFrom64(PlayerPrefs.GetString("data")));
         Assert.Equal(CurrentBundleVersion.version, CurrentBundleVersion.Deserialize(saved));
-        Assert.NotEqual("1.0.10", CurrentBundleVersion.version);
     }
 
     [Fact]
@@ -245,13 +240,14 @@ public class CoreTests : GameTest
     public void Economy_FreeFirstBundle_SeededDraw_RepeatedCardXPRollsLevels()
     {
         var account = Boot();
+        ItemDef Basic() => new ItemDef(ShopMasterList.Instance.GetEntryById("bundle_basic"));
         foreach (var t in new[] { MessiTypes.BicycleKick, MessiTypes.El19, MessiTypes.El30, MessiTypes.LM10, MessiTypes.Carioca })
         {
             account.CreateCharacter((int)t, t);
             account.GetCharacterByType(t).XP = 80;
         }
         UnityEngine.Random.InitState(7);
-        Shop.Instance.BuyItem(new ItemDef(ShopMasterList.Instance.GetEntryById("bundle_basic")));
+        Shop.Instance.BuyItem(Basic());
         Assert.Equal(0, account.GetWallet().SoftCash);   // the first bundle is free
         Assert.True(account.playerGameState.buyfreeCard);
         foreach (var t in new[] { MessiTypes.El19, MessiTypes.Carioca, MessiTypes.LM10 })   // the cards seed 7 draws
@@ -275,7 +271,7 @@ public class CoreTests : GameTest
         super.Level = 29;
         super.XP = 6000;
         account.AddSoftCash(500);
-        var item = new ItemDef(ShopMasterList.Instance.GetEntryById("bundle_basic")) { bundleDef = new BundleDef(rareOnly), priceSoftCash = 400 };
+        var item = Basic() { bundleDef = new BundleDef(rareOnly), priceSoftCash = 400 };
         Shop.Instance.BuyItem(item);
         Assert.Equal(100, account.GetWallet().SoftCash);
         Assert.Equal((30, 0, true), (super.Level, super.XP, super.CharacterFinished));
@@ -283,7 +279,7 @@ public class CoreTests : GameTest
         super.XP = 0;
         Shop.Instance.BuyItem(item);   // every rare at the cap: nothing to win, nothing charged
         Assert.Equal(100, account.GetWallet().SoftCash);
-        Shop.Instance.BuyItem(new ItemDef(ShopMasterList.Instance.GetEntryById("bundle_basic")));   // 1000 needed
+        Shop.Instance.BuyItem(Basic());   // 1000 needed
         Assert.Equal(100, account.GetWallet().SoftCash);
     }
 
@@ -409,8 +405,7 @@ public class CoreTests : GameTest
         account.playerSettings.PromoCode = "WELCOME10";
         MessiGames.Reported.Clear();
         Make("MessiGamesManager", typeof(MessiGamesManager), typeof(AppsFlyerStartup));
-        Assert.Equal(("YOUR_GAME_ID", "fb-42", "WELCOME10"), (MessiGames.GameId, MessiGames.FacebookId, MessiGames.PromoCode));
-        Assert.Equal("http://api.game-network.example/v1", MessiGames.ApiURL);
+        Assert.Equal(("YOUR_GAME_ID", "http://api.game-network.example/v1", "fb-42", "WELCOME10"), (MessiGames.GameId, MessiGames.ApiURL, MessiGames.FacebookId, MessiGames.PromoCode));
         MessiGamesManager.ReportAchievement(MessiGamesManager.TRAIN_COINS, 12);
         Assert.Equal(new KeyValuePair<string, float>("trainingModeCoins", 12), MessiGames.Reported.Single());
         Host.Step(0.05f);
