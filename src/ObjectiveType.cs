@@ -1,0 +1,8 @@
+public enum ObjectiveType
+{
+	None,
+	CollectItem,
+	Time,
+	Distance,
+	DefeatBoss
+}
