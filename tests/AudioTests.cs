@@ -76,20 +76,21 @@ public class AudioTests : GameTest
         Assert.Equal("Play", pool[1].clip.name);
     }
 
-    /// <summary>SoundManager as a scene holds it: its SoundList for ids 0..999 on the same object.</summary>
+    /// <summary>SoundManager as a scene holds it: its SoundLists for ids 0..999 and 1000..1999 on the same object.</summary>
     static SoundManager MakeSoundManager(out SoundProp[] sounds)
     {
         ConfigParams.Instance.masterVolume = 0.8f;
         ConfigParams.Instance.musicVolume = 0.5f;
         ConfigParams.Instance.fxVolume = 1f;
-        var go = new GameObject("SoundManager", typeof(SoundList));
-        go.GetComponent<SoundList>().sounds = sounds = new[]
+        var go = new GameObject("SoundManager", typeof(SoundList), typeof(SoundList));
+        var lists = go.transform.GetComponents<SoundList>();
+        lists[0].firstIdNum = 1000;
+        lists[0].sounds = new[] { new SoundProp { clipPath = "Audio/Sound/Button" } };
+        lists[1].sounds = sounds = new[]
         {
             new SoundProp { clipPath = "Audio/Music/Combo" },
             new SoundProp { clipPath = "Audio/Music/Location1", loop = true },
             new SoundProp { clipPath = "Audio/Sound/Play", volume = 50 },
-            new SoundProp { clipPath = "Audio/Sound/Button", priority = 1 },
-            new SoundProp { clipPath = "Audio/Sound/Button", priority = -1 },
         };
         return go.AddComponent<SoundManager>();
     }
@@ -141,10 +142,13 @@ public class AudioTests : GameTest
     public void SoundManagerPrioritiesPauseVolumesAndUnknownIds()
     {
         var sm = MakeSoundManager(out var sounds);
+        var button = Resources.Load<AudioClip>("Audio/Sound/Button");
+        SoundPropDynamic Dynamic(SoundPropDynamicPriority p) => new SoundPropDynamic { clip = button, priority = p };
         for (int i = 0; i < 16; i++) Assert.NotNull(sm.PlayFx(2));
         Assert.Null(sm.PlayFx(2));
-        Assert.Null(sm.PlayFx(4));
-        Assert.Same(sounds[3], sm.PlayFx(3).PlayingSoundProp);
+        Assert.Null(sm.PlayFx(Dynamic(SoundPropDynamicPriority.LOW)));
+        var high = Dynamic(SoundPropDynamicPriority.HIGH);
+        Assert.Same(high.GetSoundProp(), sm.PlayFx(high).PlayingSoundProp);
         sm.PlayGui(2);
         sm.PlayGui(2);
         Assert.NotNull(sm.PlayGui(2));
@@ -152,10 +156,10 @@ public class AudioTests : GameTest
         Assert.Null(sm.PlayMusic(1));
 
         sm.PauseAllFx();
-        Assert.Null(sm.PlayFx(3));
+        Assert.Null(sm.PlayFx(Dynamic(SoundPropDynamicPriority.HIGH)));
         Assert.DoesNotContain(sm.GetFXGroup().GetChannels(), c => c.IsPlaying);
         sm.ResumeAllFx();
-        Assert.NotNull(sm.PlayFx(3));
+        Assert.NotNull(sm.PlayFx(Dynamic(SoundPropDynamicPriority.HIGH)));
         Assert.All(sm.GetFXGroup().GetChannels(), c => Assert.True(c.IsPlaying));
 
         sm.MasterVolume = 0.5f;
@@ -164,8 +168,10 @@ public class AudioTests : GameTest
         Assert.Equal(0.1f, sm.GetFXGroup().Volume, 4);
         Assert.Equal(0.1f, sm.GetGUIGroup().Volume, 4);
 
+        Assert.Equal("Button", sm.PlayGui(1000).PlayingSoundProp.GetAudioClip().name);
         Assert.Null(sm.PlayGui(-1));
-        Assert.Null(sm.PlayGui(5));
-        Assert.Null(sm.PlayGui(1000));
+        Assert.Null(sm.PlayGui(3));
+        Assert.Null(sm.PlayGui(1001));
+        Assert.Null(sm.PlayGui(2000));
     }
 }
