@@ -271,7 +271,8 @@ public class CoreTests : GameTest
         super.Level = 29;
         super.XP = 6000;
         account.AddSoftCash(500);
-        var item = Basic() { bundleDef = new BundleDef(rareOnly), priceSoftCash = 400 };
+        var item = Basic();
+        (item.bundleDef, item.priceSoftCash) = (new BundleDef(rareOnly), 400);
         Shop.Instance.BuyItem(item);
         Assert.Equal(100, account.GetWallet().SoftCash);
         Assert.Equal((30, 0, true), (super.Level, super.XP, super.CharacterFinished));
