@@ -106,7 +106,7 @@ public class CharacterTests : GameTest
 
         var shield = Scene.objects.Single(g => g.name == "ShieldEffect");
         Assert.False(shield.activeSelf);
-        powerUps.ActivatePowerUp(PowerUpTypes.PowerUpShield);
+        powerUps.ActivatePowerUp(PowerUpTypes.PowerUpShield, 10f);
         Run(0.5f, Dt);
         Assert.True(shield.activeSelf);
         Assert.Equal(sm.transform.position.z - 0.5f, shield.transform.position.z, 3);
