@@ -27,7 +27,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
 
-        /// <summary>Destroys the object at the end of the frame, or after t seconds.</summary>
+        /// <summary>Destroys the object now, or after t seconds.</summary>
         public static void Destroy(Object obj, float t)
         {
             if (IsNull(obj)) return;
