@@ -20,6 +20,7 @@ public class GameLogic : MonoBehaviorSingleton<GameLogic>
 
     IGameLogic logic;
     bool reviveOffered;
+    bool playerDied;
 
     protected override void Initialize()
     {
@@ -44,6 +45,7 @@ public class GameLogic : MonoBehaviorSingleton<GameLogic>
     public void SetGameMode(GameMode mode)
     {
         reviveOffered = false;
+        playerDied = false;
         logic = (mode == GameMode.Tutorial) ? (IGameLogic)new TutorialGameLogic() : new SurvivalGameLogic();
         if (mode == GameMode.SurvivalFromTutorial)
             logic.Resume();
@@ -55,6 +57,12 @@ public class GameLogic : MonoBehaviorSingleton<GameLogic>
     {
         if (logic == null)
             return;
+
+        if (playerDied)
+        {
+            playerDied = false;
+            logic.PlayerDead();
+        }
 
         switch (logic.Update())
         {
@@ -91,11 +99,12 @@ public class GameLogic : MonoBehaviorSingleton<GameLogic>
     }
 
     /// <summary>
-    /// The character switching to RAGDOLL is its death.
+    /// The character switching to RAGDOLL is its death; the logic hears of it on the next Update, once KillPlayer
+    /// has finished with the character.
     /// </summary>
     void OnCharChangeState(object sender, GameEvent e)
     {
-        if (logic != null && ((CharChangeState)e).CurrentState.GetState() == ActionCode.RAGDOLL)
-            logic.PlayerDead();
+        if (((CharChangeState)e).CurrentState.GetState() == ActionCode.RAGDOLL)
+            playerDied = true;
     }
 }
