@@ -20,6 +20,8 @@ public class CharacterTests : GameTest
     static CharStateMachine Player()
     {
         var p = Make("Player", typeof(CharacterController));
+        p.GetComponent<CharacterController>().height = 2.1f;
+        p.GetComponent<CharacterController>().center = new Vector3(0, 1.1f, 0);
         var model = Make("Model", typeof(Animator));
         model.transform.SetParent(p.transform, false);
         Make("Character1_Reference").transform.SetParent(model.transform, false);
@@ -87,7 +89,9 @@ public class CharacterTests : GameTest
     [Fact]
     public void ComboAndShieldEffectsFollowThePlayer()
     {
-        new GameObject("AudioManager").AddComponent<AudioManager>().Mixer = new AudioMixer();
+        var audio = new GameObject("AudioManager").AddComponent<AudioManager>();
+        audio.Mixer = new AudioMixer();
+        audio.PlayMusic("Location1");
         var cam = Make("Camera", typeof(Camera), typeof(PlayerCamera));
         cam.tag = "MainCamera";
         var powerUps = MonoBehaviorSingleton<PowerUpManager>.Instance;
@@ -95,16 +99,16 @@ public class CharacterTests : GameTest
         var sm = Player();
 
         GameEventDispatcher.Dispatch(this, new StartComboEvent());
-        var combo = Scene.objects.Single(g => g.name == "ComboFeedback");
+        var combo = Scene.objects.Single(g => g.name == "ComboFeedback(Clone)");
         Assert.Equal("Character1_Hips", combo.transform.parent.name);
         Run(0.2f, Dt);
         Assert.NotEqual(Vector3.zero, cam.transform.position);
         Run(5f, Dt);
         Assert.False(combo.activeSelf);
         Assert.Equal(Vector3.zero, cam.transform.position);
-        Assert.Contains(Scene.objects, g => g.name == "ComboFinish" && g.activeSelf);
+        Assert.Contains(Scene.objects, g => g.name == "ComboFinish(Clone)" && g.activeSelf);
 
-        var shield = Scene.objects.Single(g => g.name == "ShieldEffect");
+        var shield = Scene.objects.Single(g => g.name == "ShieldEffect(Clone)");
         Assert.False(shield.activeSelf);
         powerUps.ActivatePowerUp(PowerUpTypes.PowerUpShield, 10f);
         Run(0.5f, Dt);
