@@ -6,16 +6,10 @@ using UnityEngine;
 public class GUI3DLayout : MonoBehaviour
 {
 	/// <summary>
-	/// The layout shown.
-	/// </summary>
-	public string current;
-
-	/// <summary>
 	/// Shows the child layout of that name and hides the others.
 	/// </summary>
 	public void LoadFromLayout(string name)
 	{
-		current = name;
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			GameObject child = transform.GetChild(i).gameObject;

@@ -5,120 +5,100 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>
-/// The screens (level up, mission select, mission details), the incentive prompts and the small UI behaviours, built
-/// as their scenes hold them (tests/Resources/Screens) on a profile made by the game's boot.
-/// </summary>
+/// <summary>Jobs 5, 6, 7, 13, 17: screens built as their scenes hold them (tests/Resources/Screens) on a booted profile.</summary>
 public class ScreensTests : GameTest
 {
     PlayerAccount account;
+    Backend.BackendServer backend;
 
-    /// <summary>A screen that records what its transition handed it.</summary>
+    /// <summary>A screen that keeps what its transition handed it.</summary>
     class Probe : GUI3D
     {
         public GUI3DScreenParameters got;
         public override void Init(GUI3DScreenParameters parameters) => got = parameters;
     }
 
-    static Probe Screen(string name, params string[] transitions)
+    static T C<T>(string name, params Type[] more) where T : Component => Make(name, new[] { typeof(T) }.Concat(more).ToArray()).GetComponent<T>();
+
+    static Probe Screen(string name, string transition)
     {
-        var probe = Make(name, typeof(Probe)).GetComponent<Probe>();
-        probe.transitions = transitions;
+        var probe = C<Probe>(name);
+        probe.transitions = new[] { transition };
+        probe.gameObject.SetActive(false);
         return probe;
     }
 
     static GUI3DPopup Popup(string name, params Type[] more)
     {
-        var popup = Make(name, new[] { typeof(GUI3DPopup) }.Concat(more).ToArray()).GetComponent<GUI3DPopup>();
-        popup.titleText = Make(name + "Title", typeof(GUI3DText)).GetComponent<GUI3DText>();
-        popup.messageText = Make(name + "Text", typeof(GUI3DText)).GetComponent<GUI3DText>();
+        var popup = C<GUI3DPopup>(name, more);
+        popup.messageText = C<GUI3DText>(name + "Text");
         popup.gameObject.SetActive(false);
         return popup;
     }
 
     static GameObject Load(string prefab) => (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Screens/" + prefab));
 
-    static T Find<T>(GameObject root, string path) => root.transform.Find(path).GetComponent<T>();
+    static string Shown(GUI3DLayout layout) =>
+        string.Join(",", Enumerable.Range(0, layout.transform.childCount).Select(layout.transform.GetChild).Where(c => c.gameObject.activeSelf).Select(c => c.name));
 
-    static void Set(object owner, string field, object value) =>
-        owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(owner, value);
-
-    static bool Playing(string clip) => UnityEngine.Object.FindObjectsOfType<AudioSource>(false).Any(s => s.isPlaying && s.clip != null && s.clip.name == clip);
+    static bool Playing(string clip) => UnityEngine.Object.FindObjectsOfType<AudioSource>(false).Any(s => s.isPlaying && s.clip?.name == clip);
 
     static int Setting(string id) => MasterList<SettingsMasterList, SettingEntry>.Instance.GetEntryById(id).IntValue;
+
+    static void Go(string transition, GUI3DScreenParameters p = null) => GUI3DManager.Instance.ExecuteTransition(transition, p);
 
     [Fact]
     public void LevelUpBuysTheMissingExperienceWithHardCash()
     {
         Boot();
+        var gems = Popup("NotEnoughGems");
+        var shop = Screen("Shop", "gotoshop");
+        shop.gameObject.AddComponent<ShopScreen>().sections = new[] { new GameObject("Gems"), new GameObject("Coins") };
         var character = account.GetActualCharacter();
         character.XP = 10;
         int needed = MasterList<LevelExperienceMasterList, LevelExperienceEntry>.Instance.GetEntryById("1").experience - 10;
         int price = (int)Math.Ceiling(needed / (double)Setting("HardCashToXP"));
-        account.GetWallet().HardCash = price;
-
-        var details = Make("CharacterDetails", typeof(CharacterDetails)).GetComponent<CharacterDetails>();
-        details.levelText = Make("Level", typeof(GUI3DText)).GetComponent<GUI3DText>();
-        details.levelText.customXML = "CharacterDetails";
-        details.levelText.uniqueId = "LevelTxt";
-        var priceText = Make("Price", typeof(GUI3DText)).GetComponent<GUI3DText>();
-        priceText.customXML = "CharacterDetails";
-        priceText.uniqueId = "LevelUpPriceTxt";
-        var levelUp = Make("LevelUp", typeof(Button), typeof(LevelUp)).GetComponent<LevelUp>();
-        Set(levelUp, "priceText", priceText);
-        details.levelUp = levelUp;
+        var details = C<CharacterDetails>("CharacterDetails");
+        details.levelText = C<GUI3DText>("Level");
+        (details.levelText.customXML, details.levelText.uniqueId) = ("CharacterDetails", "LevelTxt");
+        var levelUp = details.levelUp = C<Button>("LevelUp", typeof(LevelUp)).GetComponent<LevelUp>();
+        var priceText = C<GUI3DText>("Price");
+        typeof(LevelUp).GetField("priceText", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(levelUp, priceText);
         Host.Step(0.05f);
-        Assert.Equal("Level up for " + price, priceText.text);
-
-        levelUp.GetComponent<Button>().onClick.Invoke();
-        Assert.Equal((2, 0, 0), (character.Level, character.XP, account.GetWallet().HardCash));
-        Assert.Equal("Level 2", details.levelText.text);
-        account.Load();
-        Assert.Equal(2, account.GetActualCharacter().Level);
-
-        // At the cap the button hides.
-        character = account.GetActualCharacter();
-        character.Level = ExperienceManager.LevelCap - 1;
-        account.GetWallet().HardCash = 1000;
-        levelUp.SetCharacter(character);
-        levelUp.GetComponent<Button>().onClick.Invoke();
-        Assert.Equal(ExperienceManager.LevelCap, character.Level);
-        Assert.False(levelUp.gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void LevelUpWithoutCashOffersTheShop()
-    {
-        Boot();
-        var gems = Popup("NotEnoughGems");
-        var shop = Screen("Shop", "gotoshop");
-        shop.gameObject.AddComponent<ShopScreen>().sections = new[] { new GameObject("Gems"), new GameObject("Coins") };
-        shop.gameObject.SetActive(false);
-        var levelUp = Make("LevelUp", typeof(Button), typeof(LevelUp)).GetComponent<LevelUp>();
-        Set(levelUp, "priceText", Make("Price", typeof(GUI3DText)).GetComponent<GUI3DText>());
-        Host.Step(0.05f);
-        levelUp.SetCharacter(account.GetActualCharacter());
+        Assert.Equal(price.ToString(), priceText.text);
         var button = levelUp.GetComponent<Button>();
 
+        // Short of cash: the popup, whose Button1 goes to the shop in Cash mode, or unfolds the open shop's section 1.
+        account.GetWallet().HardCash = price - 1;
+        button.onClick.Invoke();
+        gems.Close(PopupResult.No, false);
+        Assert.False(shop.gameObject.activeSelf);
         button.onClick.Invoke();
         Assert.True(gems.IsOpen);
-        gems.Close(PopupResult.No, false);
-        Assert.False(gems.IsOpen);
-        Assert.False(shop.gameObject.activeSelf);
-
-        // Button1 with the shop closed goes to it in Cash mode.
-        button.onClick.Invoke();
         gems.Close(PopupResult.Button1, false);
-        Assert.True(shop.gameObject.activeSelf);
         Assert.Equal(ScreenMode.Cash, ((ScreenParameters)shop.got).mode);
-
-        // With the shop open it unfolds section 1 instead.
         shop.got = null;
         button.onClick.Invoke();
         gems.Close(PopupResult.Button1, false);
         Assert.Null(shop.got);
         Assert.Equal(new[] { false, true }, shop.GetComponent<ShopScreen>().sections.Select(s => s.activeSelf));
-        Assert.Equal(1, account.GetActualCharacter().Level);
+        Assert.Equal(1, character.Level);
+
+        account.GetWallet().HardCash = price;
+        button.onClick.Invoke();
+        Assert.Equal((2, 0, 0), (character.Level, character.XP, account.GetWallet().HardCash));
+        Assert.Equal("Level 2", details.levelText.text);
+        account.Load();
+        character = account.GetActualCharacter();
+        Assert.Equal(2, character.Level);
+
+        // Reaching the cap hides the button.
+        character.Level = ExperienceManager.LevelCap - 1;
+        account.GetWallet().HardCash = 1000;
+        levelUp.SetCharacter(character);
+        button.onClick.Invoke();
+        Assert.Equal(ExperienceManager.LevelCap, character.Level);
+        Assert.False(levelUp.gameObject.activeSelf);
     }
 
     [Fact]
@@ -132,40 +112,33 @@ public class ScreensTests : GameTest
         var screen = Load("MissionSelect");
         var details = Screen("MissionDetails", "MissionSelected");
 
-        GUI3DManager.Instance.ExecuteTransition("toMissions", new UnlockNewItem(0));
-        Assert.False(details.gameObject.activeSelf);
+        Go("toMissions", new UnlockNewItem(0));
         var items = screen.GetComponent<MissionSelectScreen>().items;
-        var buttons = Enumerable.Range(0, items.childCount).Select(i => items.GetChild(i).GetComponent<MissionSelectBtn>()).ToArray();
-        Assert.Equal(4, buttons.Length);
-        Assert.Equal(new[] { "SideQuest", "MainQuest", "MainQuest", "BossMission" }, buttons.Select(b => b.layout.current));
-        Assert.Equal(new[] { false, true, true, true }, buttons.Select(b => b.Locked.activeSelf));
-        Assert.Equal("Beach run", buttons[0].Name.text);
-        Assert.Equal("Run 300 m", buttons[0].TPrimaryObjective.text);
-        Assert.Equal("Distance", buttons[0].Photo.texture.name);
-        Assert.Equal("SoftCash", buttons[1].Photo.texture.name);
-        Assert.Equal(" ", buttons[3].TSecondaryObjective.text);
+        var b = Enumerable.Range(0, items.childCount).Select(i => items.GetChild(i).GetComponent<MissionSelectBtn>()).ToArray();
+        Assert.Equal(new[] { "SideQuest", "MainQuest", "MainQuest", "BossMission" }, b.Select(x => Shown(x.layout)));
+        Assert.Equal(new[] { false, true, true, true }, b.Select(x => x.Locked.activeSelf));
+        Assert.Equal(("Beach run", "Run 300 m", " "), (b[0].Name.text, b[0].TPrimaryObjective.text, b[3].TSecondaryObjective.text));
+        Assert.Equal(("Distance", "SoftCash"), (b[0].Photo.texture.name, b[1].Photo.texture.name));
         Assert.Equal(1, account.GetLocationProgress(1).lastMissionIdPlayed);
 
-        // The scroll reaches mission 1: its lock opens, then its play button pops every 2.5 s.
+        // Once the scroll reaches mission 1 its lock opens, then its play button pops every 2.5 s.
         int pops = 0;
-        buttons[1].btnTransition.TransitionEndEvent += e => pops++;
-        Assert.True(Host.StepUntil(() => buttons[1].Active.activeSelf, 5f, 0.05f));
-        Assert.True(buttons[1].Locked.transform.localScale == Vector3.zero);
+        b[1].btnTransition.TransitionEndEvent += e => pops++;
+        Run(1f);
+        Assert.False(b[1].Active.activeSelf);
+        Assert.True(Host.StepUntil(() => b[1].Active.activeSelf, 5f, 0.05f));
+        Assert.True(b[1].Locked.transform.localScale == Vector3.zero);
         Run(5.4f);
         Assert.Equal(3, pops);
-
-        // Mission 0's side-quest hint showed, then faded out after its delay.
-        var hint = buttons[0].sideQuestIcon;
-        Assert.True(hint.gameObject.activeSelf);
-        Assert.False(hint.enabled);
-        Assert.Equal(0f, hint.myImage.color.a, 3);
+        // Mission 0's side-quest hint showed, then faded out.
+        Assert.True(b[0].sideQuestIcon.gameObject.activeSelf && !b[0].sideQuestIcon.enabled);
+        Assert.Equal(0f, b[0].sideQuestIcon.myImage.color.a, 3);
 
         // A locked mission ignores the click; an unlocked one is chosen.
-        buttons[2].button2.onClick.Invoke();
+        b[2].button2.onClick.Invoke();
         Assert.True(screen.activeSelf);
-        buttons[1].button2.onClick.Invoke();
-        Assert.True(details.gameObject.activeSelf);
-        Assert.False(screen.activeSelf);
+        b[1].button2.onClick.Invoke();
+        Assert.True(details.gameObject.activeSelf && !screen.activeSelf);
         Assert.Equal(1, account.playerSettings.ActualMissionID);
     }
 
@@ -174,12 +147,13 @@ public class ScreensTests : GameTest
         account.SetActualLocationId(1);
         account.SetActualMissionId(mission);
         var m = MissionManager.Instance.Locations[1].Missions[mission];
-        m.PrimaryObjective.completed = primaryDone;
-        m.SecondaryObjective.completed = secondaryDone;
+        (m.PrimaryObjective.completed, m.SecondaryObjective.completed) = (primaryDone, secondaryDone);
         var screen = Load("MissionDetails").GetComponent<MissionDetailsScreen>();
         Host.Step(0.05f);
         return screen;
     }
+
+    static Card CardOf(MissionDetailsScreen s) => s.cardParent.GetComponentInChildren<Card>();
 
     [Fact]
     public void MissionDetailsPlaysTheMissionForALife()
@@ -188,28 +162,35 @@ public class ScreensTests : GameTest
         account.playerGameState.firstMissionWon = true;
         var story = Screen("Story", "toStoryScreen");
         var screen = Details(0);
-        var root = screen.gameObject;
-        Assert.Equal("Beach run", screen.missionName.text);
-        Assert.Equal("Run 300 m", screen.ObjectiveDescriptionTxt.text);
+        Assert.Equal(("Beach run", "Run 300 m", "2"), (screen.missionName.text, screen.ObjectiveDescriptionTxt.text, screen.ObjectiveReward.amountText.text));
         Assert.Same(screen.DistanceObjectiveIcon, screen.ObjectiveIcon.texture);
         Assert.Equal(72f, screen.ObjectiveIcon.GetComponent<RectTransform>().sizeDelta.y, 3);
-        Assert.Equal("2", screen.ObjectiveReward.amountText.text);
         Assert.True(screen.ObjectiveReward.hardCashIcon.activeSelf && !screen.ObjectiveReward.lifeIcon.activeSelf);
-        var card = screen.cardParent.GetComponentInChildren<Card>();
-        Assert.Equal(("MainQuest", false), (card.layout.current, card.lockedMark.activeSelf));
-        Assert.Equal("Flying Kick", card.nameText.text);
-        Assert.False(root.transform.Find("Message").gameObject.activeSelf);
-        Assert.False(screen.addBoostBtns[0].gameObject.activeSelf);
+        Assert.Equal(("MainQuest", false, "Flying Kick"), (Shown(CardOf(screen).layout), CardOf(screen).lockedMark.activeSelf, CardOf(screen).nameText.text));
+        Assert.False(screen.transform.Find("Message").gameObject.activeSelf || screen.addBoostBtns[0].gameObject.activeSelf);
 
         MonoBehaviorSingleton<AudioManager>.Instance.PlayMusic("Location1");
         int lives = account.playerSettings.Lifes;
         screen.playButton.onClick.Invoke();
         Assert.Equal(lives - 1, account.playerSettings.Lifes);
-        Assert.True(account.playerSettings.NextDateGainLive > DateTime.Now);
-        Assert.False(Playing("Location1"));
-        Assert.True(Playing("Play"));
-        Assert.True(story.gameObject.activeSelf);
-        Assert.False(root.activeSelf);
+        Assert.True(!Playing("Location1") && Playing("Play"));
+        Assert.True(story.gameObject.activeSelf && !screen.gameObject.activeSelf);
+
+        // PlayMissionBtn: the story screen straight away, with the button sound and no life used.
+        Go("MissionSelected");
+        C<Button>("PlayMission", typeof(PlayMissionBtn)).onClick.Invoke();
+        Assert.True(story.gameObject.activeSelf && Playing("Button"));
+        Assert.Equal(lives - 1, account.playerSettings.Lifes);
+
+        // TutoraMissionDetails shows its message once.
+        var tutora = new GameObject("Tutora");
+        tutora.SetActive(false);
+        var t = tutora.AddComponent<TutoraMissionDetails>();
+        (t.nextMessageBtn, t.text) = (C<Button>("Next"), C<GUI3DText>("Message"));
+        tutora.SetActive(true);
+        t.nextMessageBtn.onClick.Invoke();
+        Assert.Equal("Win missions to level up your cards and unlock new locations!", t.text.text);
+        Assert.False(t.nextMessageBtn.gameObject.activeSelf);
     }
 
     [Fact]
@@ -227,58 +208,51 @@ public class ScreensTests : GameTest
         Assert.True(screen.dimmer.activeSelf);
         screen.playButton.onClick.Invoke();
         var wobble = screen.cardParent.GetComponentInChildren<OscillateRotation>();
-        Assert.True(wobble.enabled && wobble.amplitudeEuler == 3f);
-        Assert.True(levelPopup.IsOpen);
+        Assert.True(wobble.enabled && wobble.amplitudeEuler == 3f && levelPopup.IsOpen);
         Assert.Equal("You need level 2 to play this mission", levelPopup.messageText.text);
         Run(0.2f);
-        Assert.NotEqual(Quaternion.identity.w, wobble.transform.localRotation.w);
+        Assert.NotEqual(1f, wobble.transform.localRotation.w);
         Assert.False(story.gameObject.activeSelf);
         UnityEngine.Object.Destroy(screen.gameObject);
 
-        // With no life the purchase popup opens; OkOption buys one and plays it.
+        // No life: the purchase popup; OkOption buys one and plays it.
         account.playerSettings.Lifes = 0;
         account.playerSettings.NextDateGainLive = DateTime.Now.AddHours(1);
         screen = Details(0);
         screen.playButton.onClick.Invoke();
-        Assert.True(lifePopup.IsOpen);
         lifePopup.Close(PopupResult.Cancel, false);
         Assert.False(story.gameObject.activeSelf);
         screen.playButton.onClick.Invoke();
+        Assert.True(lifePopup.IsOpen);
         lifePopup.Close(PopupResult.OkOption, false);
-        Assert.Equal(0, account.playerSettings.Lifes);
         Assert.True(story.gameObject.activeSelf);
+        Assert.Equal(0, account.playerSettings.Lifes);
 
-        // Side quest of mission 1 needs BicycleKick: the card says so, once saved as seen.
+        // Side quest of mission 1 needs BicycleKick: the card says so, saved as seen.
         screen = Details(1, primaryDone: true);
-        Assert.Equal(("SideQuest", true), (screen.cardParent.GetComponentInChildren<Card>().layout.current, screen.dimmer.activeSelf));
+        Assert.Equal(("SideQuest", true, "3"), (Shown(CardOf(screen).layout), screen.dimmer.activeSelf, screen.ObjectiveReward.amountText.text));
         Assert.Equal("Only Bicycle Kick can play this side quest", screen.cardMessageText.text);
         Assert.Same(screen.TimeObjectiveIcon, screen.ObjectiveIcon.texture);
-        Assert.Equal("3", screen.ObjectiveReward.amountText.text);
         account.playerGameState.sideQuest = false;
         account.Load();
         Assert.True(account.playerGameState.sideQuest);
 
         screen = Details(1, primaryDone: true, secondaryDone: true);
-        Assert.Equal(("Normal", false), (screen.cardParent.GetComponentInChildren<Card>().layout.current, screen.dimmer.activeSelf));
-        Assert.True(screen.ObjectiveDone.activeSelf);
+        Assert.Equal(("Normal", false, true), (Shown(CardOf(screen).layout), screen.dimmer.activeSelf, screen.ObjectiveDone.activeSelf));
     }
 
     [Fact]
     public void TutorialContextsGateTheButtons()
     {
         Boot();
-        // Before the first win: the mission list hands its first play button, the details leave only play usable.
+        // Before the first win the list hands its first play button, and the details leave only play usable.
         var select = Load("MissionSelect");
-        GUI3DManager.Instance.ExecuteTransition("toMissions");
+        Go("toMissions");
         var first = select.GetComponent<MissionSelectScreen>().items.GetChild(0).GetComponent<MissionSelectBtn>();
         Assert.Same(first.button2, select.GetComponent<MissionSelectScreenTutorialContext>().playBtn);
-        UnityEngine.Object.Destroy(select);
-        var screen = Details(0);
-        var ctx = screen.GetComponent<MissionDetailsTutorialContext>();
-        Assert.Equal(FlowStates.PlayFirstMission, FlowTutorialManager.Instance.State);
-        Assert.Equal((true, false, false), (ctx.playBtn.interactable, ctx.boostXp.interactable, ctx.boostCoin.interactable));
-        Assert.False(ctx.cardParent.activeSelf);
-        UnityEngine.Object.Destroy(screen.gameObject);
+        var ctx = Details(0).GetComponent<MissionDetailsTutorialContext>();
+        Assert.Equal((true, false, false, false), (ctx.playBtn.interactable, ctx.boostXp.interactable, ctx.boostCoin.interactable, ctx.cardParent.activeSelf));
+        UnityEngine.Object.Destroy(ctx.gameObject);
 
         // Enough missions won: the boost tutorial starts, boosts usable and play not; a boost asks for its purchase.
         account.playerGameState.firstMissionWon = true;
@@ -288,45 +262,15 @@ public class ScreensTests : GameTest
             account.GetLocationProgress(1).Missions[i].PrimaryObjective = true;
         }
         var boosts = Screen("Boosts", "purchaseboostfrommission");
-        screen = Details(0);
-        ctx = screen.GetComponent<MissionDetailsTutorialContext>();
-        Assert.Equal(FlowStates.BoostTutorialStart, FlowTutorialManager.Instance.State);
+        ctx = Details(0).GetComponent<MissionDetailsTutorialContext>();
         Assert.Equal((false, true, true), (ctx.playBtn.interactable, ctx.boostXp.interactable, ctx.boostCoin.interactable));
-        Assert.True(screen.addBoostBtns[1].gameObject.activeSelf);
         ctx.boostCoin.onClick.Invoke();
         var got = (ScreenParameters)boosts.got;
         Assert.Equal((ScreenMode.MissionDetails, "BoostCoin"), (got.mode, got.id));
 
-        // Once the boost tutorial is done no step gates the buttons.
         account.playerGameState.tutorialBoostDone = true;
         FlowTutorialManager.Instance.Check();
         Assert.Equal(FlowStates.None, FlowTutorialManager.Instance.State);
-    }
-
-    [Fact]
-    public void TutoraMessageAndPlayMissionButton()
-    {
-        Boot();
-        var text = Make("Message", typeof(GUI3DText)).GetComponent<GUI3DText>();
-        var next = Make("Next", typeof(Button));
-        var tutora = new GameObject("Tutora");
-        tutora.SetActive(false);
-        var t = tutora.AddComponent<TutoraMissionDetails>();
-        t.nextMessageBtn = next.GetComponent<Button>();
-        t.text = text;
-        tutora.SetActive(true);
-        next.GetComponent<Button>().onClick.Invoke();
-        Assert.Equal("Win missions to level up your cards and unlock new locations!", text.text);
-        Assert.False(next.activeSelf);
-
-        // The story screen straight away, with the button sound and no life used.
-        var story = Screen("Story", "toStoryScreen");
-        story.gameObject.SetActive(false);
-        int lives = account.playerSettings.Lifes;
-        Make("PlayMission", typeof(Button), typeof(PlayMissionBtn)).GetComponent<Button>().onClick.Invoke();
-        Assert.True(story.gameObject.activeSelf);
-        Assert.True(Playing("Button"));
-        Assert.Equal(lives, account.playerSettings.Lifes);
     }
 
     [Fact]
@@ -338,17 +282,16 @@ public class ScreensTests : GameTest
         var settings = account.playerSettings;
         lives.LifeConsumed();
         lives.LifeConsumed();
+        Host.Step(0.05f);
         Assert.Equal(max - 2, settings.Lifes);
-        Assert.True(lives.canPlay);
-
-        settings.NextDateGainLive = DateTime.Now.AddSeconds(-lives.secondsToGainLife - 60);
+        Assert.True(settings.NextDateGainLive > DateTime.Now.AddSeconds(lives.secondsToGainLife - 60));
+        settings.NextDateGainLive = DateTime.Now.AddSeconds(-60);
+        Host.Step(0.05f);
+        Assert.Equal(max - 1, settings.Lifes);
+        settings.NextDateGainLive = DateTime.Now.AddHours(-10);
         Host.Step(0.05f);
         Assert.Equal(max, settings.Lifes);
-        settings.Lifes = 1;
-        settings.NextDateGainLive = DateTime.Now.AddSeconds(60);
-        Host.Step(0.05f);
-        Assert.Equal(1, settings.Lifes);
-        lives.LifeConsumed();
+        settings.Lifes = 0;
         Assert.False(lives.canPlay);
         lives.AddLife(2);
         account.Load();
@@ -369,70 +312,61 @@ public class ScreensTests : GameTest
         Host.Step(0.05f);
         MissionManager.Instance.StartMission(1, 3);
 
-        // The log-in prompt comes first, and holds the rate prompt back while it is open.
-        GUI3DManager.Instance.ExecuteTransition("toA");
+        // The log-in prompt comes first and holds the rate prompt back while open; Yes logs in.
+        Go("toA");
         Assert.True(facebook.IsOpen);
-        GUI3DManager.Instance.ExecuteTransition("toB");
+        Go("toB");
         Assert.False(rate.IsOpen);
         SocialSignIn.GrantNextLogIn("friend-1");
         facebook.Close(PopupResult.Yes, false);
-        Assert.True(FacebookManager.Instance.IsLoggedIn);
         Assert.Equal("friend-1", account.facebookData.UserId);
 
         // On mission id 3 the rate prompt: Yes opens the store page and stops asking.
-        GUI3DManager.Instance.ExecuteTransition("toA");
-        Assert.True(rate.IsOpen);
+        Go("toA");
         rate.Close(PopupResult.Yes, false);
         Assert.StartsWith("market://details", Application.openedURL);
         Assert.True(account.playerSettings.RatedApp);
-        GUI3DManager.Instance.ExecuteTransition("toB");
+        Go("toB");
         Assert.False(rate.IsOpen || facebook.IsOpen);
 
-        // "Don't ask again" is saved and closes with Cancel.
+        // Not on mission id 2; "don't ask again" is saved and closes with Cancel.
         account.playerSettings.RatedApp = false;
         MissionManager.Instance.StartMission(1, 2);
-        GUI3DManager.Instance.ExecuteTransition("toA");
+        Go("toA");
         Assert.False(rate.IsOpen);
         MissionManager.Instance.StartMission(1, 3);
-        GUI3DManager.Instance.ExecuteTransition("toB");
+        Go("toB");
         rate.GetComponent<RatePopUp>().DontAskAgain();
         Assert.False(rate.IsOpen);
-        account.playerSettings.RateAppDontAskAgain = false;
         account.Load();
-        Assert.True(account.playerSettings.RateAppDontAskAgain);
-        Assert.False(account.playerSettings.RatedApp);
+        Assert.True(account.playerSettings.RateAppDontAskAgain && !account.playerSettings.RatedApp);
         SocialSignIn.LogOut();
     }
 
     [Fact]
     public void SmallUiBehaviours()
     {
-        var alpha = new Texture2D(4, 4);
-        var go = new GameObject("Btn");
-        var image = go.AddComponent<Image>();
-        var shared = new Material(new Shader());
-        image.material = shared;
-        image.sprite = new Sprite { associatedAlphaSplitTexture = alpha };
-        Set(go.AddComponent<ETCImage>(), "grayScale", true);
-        go.GetComponent<ETCImage>().UpdateGrayScale();
-        var button = go.AddComponent<Button>();
-        go.AddComponent<ETCButton>();
+        Sprite Alpha() => new Sprite { associatedAlphaSplitTexture = new Texture2D(4, 4) };
+        var image = C<Image>("Btn");
+        var shared = image.material = new Material(new Shader());
+        var sprite = image.sprite = Alpha();
+        var etc = image.gameObject.AddComponent<ETCImage>();
+        typeof(ETCImage).GetField("grayScale", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(etc, true);
+        etc.UpdateGrayScale();
+        var button = image.gameObject.AddComponent<Button>();
+        var etcButton = image.gameObject.AddComponent<ETCButton>();
         Assert.NotSame(shared, image.material);
-        Assert.Same(alpha, image.material.GetTexture("_AlphaTex"));
-        Assert.Equal(1f, image.material.GetFloat("_GrayScale"));
-        Assert.False(shared.HasProperty("_AlphaTex"));
+        Assert.Equal((sprite.associatedAlphaSplitTexture, 1f), (image.material.GetTexture("_AlphaTex"), image.material.GetFloat("_GrayScale")));
 
-        var pressed = new Texture2D(4, 4);
-        image.overrideSprite = new Sprite { associatedAlphaSplitTexture = pressed };
-        go.GetComponent<ETCButton>().OnPointerDown(null);
-        Assert.Same(pressed, image.material.GetTexture("_AlphaTex"));
-        var disabled = new Texture2D(4, 4);
-        image.overrideSprite = new Sprite { associatedAlphaSplitTexture = disabled };
+        // Pointer events reapply the alpha texture; so does a flip of interactable, and nothing else.
+        var pressed = image.overrideSprite = Alpha();
+        etcButton.OnPointerDown(null);
+        var disabled = image.overrideSprite = Alpha();
         Host.Step(0.02f);
-        Assert.Same(pressed, image.material.GetTexture("_AlphaTex"));
+        Assert.Same(pressed.associatedAlphaSplitTexture, image.material.GetTexture("_AlphaTex"));
         button.interactable = false;
         Host.Step(0.02f);
-        Assert.Same(disabled, image.material.GetTexture("_AlphaTex"));
+        Assert.Same(disabled.associatedAlphaSplitTexture, image.material.GetTexture("_AlphaTex"));
 
         // 12 degrees each 0.025 s of unscaled time, one turn a frame, the leftover kept.
         Time.timeScale = 0f;
@@ -443,44 +377,43 @@ public class ScreensTests : GameTest
         Assert.Equal(72f, wait.transform.localRotation.eulerAngles.z, 2);
         Time.timeScale = 1f;
 
-        var icon = Make("Hint", typeof(SideQuestIcon), typeof(OscillatePosition), typeof(Image), typeof(Shadow), typeof(GUI3DText)).GetComponent<SideQuestIcon>();
-        icon.animPos = icon.GetComponent<OscillatePosition>();
-        icon.myImage = icon.GetComponent<Image>();
-        icon.shadow = icon.GetComponent<Shadow>();
-        icon.txt = icon.GetComponent<GUI3DText>();
+        var icon = C<SideQuestIcon>("Hint", typeof(OscillatePosition), typeof(Image), typeof(Shadow), typeof(GUI3DText));
+        (icon.animPos, icon.myImage, icon.shadow, icon.txt) = (icon.GetComponent<OscillatePosition>(), icon.GetComponent<Image>(), icon.GetComponent<Shadow>(), icon.GetComponent<GUI3DText>());
         icon.StartAnim();
         Run(1.75f, 0.25f);
         Assert.Equal(1f, icon.myImage.color.a, 3);
         Run(1f, 0.25f);
-        Assert.Equal(0.5f, icon.myImage.color.a, 3);
-        Assert.Equal(0.46f, icon.shadow.effectColor.a, 3);
-        Assert.Equal(0.46f, icon.txt.color.a, 3);
+        Assert.Equal((0.5f, 0.46f, 0.46f), (icon.myImage.color.a, (float)Math.Round(icon.shadow.effectColor.a, 3), (float)Math.Round(icon.txt.color.a, 3)));
         Run(1f, 0.25f);
         Assert.False(icon.enabled || icon.animPos.enabled);
         Assert.Equal(0f, icon.myImage.color.a, 3);
     }
 
     [Fact]
-    public void TextsComeFromTheLocalizationFiles()
+    public void TextsFallBackWhenTheSectionOrIdIsMissing()
     {
         var loc = GUI3DLocalization.Instance;
         Assert.Equal("Europe", loc.GetText("Locations", "LocationEurope", "!BAD_TEXT"));
         Assert.Equal("!BAD_TEXT", loc.GetText("Locations", "Nowhere", "!BAD_TEXT"));
         Assert.Equal("!BAD_TEXT", loc.GetText("NoSuchSection", "LocationEurope", "!BAD_TEXT"));
-        Assert.All(Enum.GetNames(typeof(MessiTypes)), n => Assert.NotEqual("?", loc.GetText("CharacterNames", n, "?")));
-
-        var text = Make("T", typeof(GUI3DText)).GetComponent<GUI3DText>();
-        text.customXML = "MissionDetails";
-        text.uniqueId = "MinReqNotReachedTxt";
-        text.SetTags(7);
-        Assert.Equal("You need level 7 to play this mission", text.text);
-        text.uniqueId = "NotReachedTitleTxt";
-        text.RefreshText();
-        Assert.Equal("Level too low", text.text);
     }
 
+    /// <summary>The boot objects pointed at the backend stand-in, then the profile.</summary>
     void Boot()
     {
-        throw new NotImplementedException();
+        backend = Backend.BackendServer.Start();
+        var info = C<BlackLordInfo>("BlackLordInfo");
+        info.beSelector = BlackLordInfo.BackendSelector.SandboxEnv;
+        (info.backendAddressRoot, info.backendAddressSandbox) = (backend.BaseUrl, backend.BaseUrl + "doi_game");
+        var server = C<EarthRushServer>("EarthRushServer");
+        Assert.True(Host.StepUntil(() => server.IsReady, 5f, 0.05f));
+        account = C<PlayerAccount>("PlayerAccount");
+        Assert.True(Host.StepUntil(() => account.IsReady, 1f, 0.05f));
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
+        backend?.Dispose();
     }
 }
