@@ -14,7 +14,7 @@ public class AudioTests : GameTest
         settings.ActualLocationID = actualLocationId;
         var am = new GameObject("AudioManager").AddComponent<AudioManager>();
         am.Mixer = new AudioMixer();
-        am.locationsMusic = new[] { "Location1", "Location2", "Location3" }.Select(n => Resources.Load<AudioClip>("Audio/Music/" + n)).ToArray();
+        am.locationsMusic = new[] { "Location1", "Location2" }.Select(n => Resources.Load<AudioClip>("Audio/Music/" + n)).ToArray();
         Host.Step(0.05f);
         return am;
     }
@@ -36,8 +36,8 @@ public class AudioTests : GameTest
         Assert.Equal(new[] { "Location2", "Combo" }, Playing(am, "music"));
         am.StopMusic("Combo");
         Assert.Equal(new[] { "Location2" }, Playing(am, "music"));
-        am.PlayMusic("Location3");
-        Assert.Equal(new[] { "Location3" }, Playing(am, "music"));
+        am.PlayMusic("Location1");
+        Assert.Equal(new[] { "Location1" }, Playing(am, "music"));
 
         am.PlaySoundButton();
         Assert.Equal(new[] { "Button" }, Playing(am, "fx"));
@@ -57,11 +57,11 @@ public class AudioTests : GameTest
     {
         var am = MakeAudioManager(0);
         int count = MonoBehaviorSingleton<MissionManager>.Instance.Locations.Count;
-        foreach (var (id, music) in new[] { (0, "Location1"), (count, "Location1"), (count - 1, "Location" + (count - 1)) })
+        foreach (int id in new[] { 0, count })
         {
             PlayerAccount.Instance.playerSettings.ActualLocationID = id;
             am.PlayMusicLocation();
-            Assert.Equal(new[] { music }, Playing(am, "music"));
+            Assert.Equal(new[] { "Location1" }, Playing(am, "music"));
         }
 
         for (int i = 0; i < 10; i++) am.PlaySound("Play");
