@@ -22,7 +22,6 @@ public class CharacterDetails : MonoBehaviour
 	/// </summary>
 	public void LeveledUp()
 	{
-		AnalyticsManager.LogEvent("LEVEL_UP_WITH_HARD_CASH");
 		ShowLevel();
 	}
 

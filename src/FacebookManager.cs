@@ -15,12 +15,9 @@ public class FacebookManager : MonoBehaviorSingleton<FacebookManager>
 
 	private void OnLogIn(string userId)
 	{
+		// Null when the player cancelled.
 		if (userId == null)
-		{
-			AnalyticsManager.LogEvent("FACEBOOK_LOGIN_CANCELLED");
 			return;
-		}
-		AnalyticsManager.LogEvent("FACEBOOK_LOGIN");
 		MonoBehaviorSingleton<PlayerAccount>.Instance.facebookData.UserId = userId;
 		MonoBehaviorSingleton<PlayerAccount>.Instance.Save();
 	}
