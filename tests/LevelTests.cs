@@ -109,4 +109,45 @@ public class LevelTests : GameTest
         // Chunk 6 on (z 300) is at level 2, which keeps only Hard layouts.
         Assert.True(On(Level.GetChunkAt(new Vector3(0, 0, 310)), "Hard"));
     }
+
+    [Fact]
+    public void LayoutsFollowTheirWeightsAndReferencesTheirProbabilities()
+    {
+        int medium = 0, coins = 0;
+        for (int i = 0; i < 400; i++)
+        {
+            var chunk = Build("Chunk");
+            Assert.Equal(1, new[] { "Easy", "Medium", "Hard", "Unused" }.Count(layout => On(chunk, layout)));
+            Assert.False(On(chunk, "Hard") || On(chunk, "Crate"));
+            medium += On(chunk, "Medium") ? 1 : 0;
+            coins += On(chunk, "Coins") ? 1 : 0;
+            chunk.Recycle();
+        }
+        // Medium weighs 1 of 4 at level 0; the coins are kept with probability 0.5.
+        Assert.InRange(medium, 70, 130);
+        Assert.InRange(coins, 160, 240);
+
+        // Past the last row of the weight data, the last row holds.
+        Level.currentLevel = 7;
+        Assert.True(On(Build("Chunk"), "Hard"));
+    }
+
+    [Fact]
+    public void RecycledItemsAreReusedAsNewOnesOnlyForTheirOwnPrefab()
+    {
+        var chunk = Build("Chunk");
+        chunk.transform.Find("Monsters/Near").gameObject.SetActive(false);
+        chunk.Recycle();
+        Assert.NotSame(chunk, Build("Connector"));
+        var again = Build("Chunk");
+        Assert.Same(chunk, again);
+        Assert.True(On(again, "Monsters/Near"));
+        Assert.NotSame(again, Build("Chunk"));
+
+        // A pooled object destroyed meanwhile is not handed out.
+        again.Recycle();
+        Object.Destroy(again.gameObject);
+        var fresh = Build("Chunk");
+        Assert.True(fresh != null && fresh.gameObject.activeInHierarchy);
+    }
 }
