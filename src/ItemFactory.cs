@@ -22,6 +22,7 @@ public class ItemFactory : MonoBehaviorSingleton<ItemFactory>
             prefabs[rootItemId] = prefab = Resources.Load<GameObject>("Items/" + rootItemId);
 
         GameObject go = TakeFromPool(prefab);
+        // A pooled object destroyed meanwhile compares equal to null, so a new one is made.
         if (go == null)
         {
             go = (GameObject)Instantiate(prefab);
@@ -61,21 +62,13 @@ public class ItemFactory : MonoBehaviorSingleton<ItemFactory>
     GameObject TakeFromPool(GameObject prefab)
     {
         Stack<DynamicObjectPoolable> pool;
-        if (pools.TryGetValue(prefab, out pool))
-        {
-            // Pooled objects destroyed meanwhile are skipped.
-            while (pool.Count > 0)
-            {
-                DynamicObjectPoolable poolable = pool.Pop();
-                if (poolable)
-                {
-                    for (int i = 0; i < prefab.transform.childCount; i++)
-                        RestoreActive(poolable.transform.GetChild(i), prefab.transform.GetChild(i));
-                    return poolable.gameObject;
-                }
-            }
-        }
-        return null;
+        if (!pools.TryGetValue(prefab, out pool) || pool.Count == 0)
+            return null;
+
+        DynamicObjectPoolable poolable = pool.Pop();
+        for (int i = 0; i < prefab.transform.childCount; i++)
+            RestoreActive(poolable.transform.GetChild(i), prefab.transform.GetChild(i));
+        return poolable.gameObject;
     }
 
     /// <summary>

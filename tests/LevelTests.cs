@@ -94,7 +94,8 @@ public class LevelTests : GameTest
         Level.SetConnectorsToInstantiate(1);
         Level.reset(false, true);
 
-        Assert.False(Level.GetChunkAt(new Vector3(0, 0, 10)).IsEnd);
+        var connector = Level.GetChunkAt(new Vector3(0, 0, 10));
+        Assert.False(connector.IsEnd);
         Assert.True(Level.GetChunkAt(new Vector3(0, 5, 60)).IsEnd);
         Run(6f);
         Assert.True(Level.GetChunkAt(player.position).IsEnd);
@@ -106,8 +107,22 @@ public class LevelTests : GameTest
         Assert.True(player.position.z > 320f && Mathf.Abs(player.position.y) < 0.1f);
         Assert.StartsWith("Chunk", Level.GetChunkAt(player.position).name);
         Assert.Null(Level.GetChunkAt(new Vector3(0, 0, 25)));
+        Assert.False(connector.gameObject.activeSelf);
         // Chunk 6 on (z 300) is at level 2, which keeps only Hard layouts.
         Assert.True(On(Level.GetChunkAt(new Vector3(0, 0, 310)), "Hard"));
+
+        // A restart as SurvivalGameLogic.Reset makes it: the chunks go, then new ones from the player's new place.
+        Level.reset(false, false);
+        Assert.Null(Level.GetChunkAt(player.position));
+        player.position = Vector3.zero;
+        Level.reset(false, true);
+        var first = Level.GetChunkAt(new Vector3(0, 0, 10));
+        Assert.StartsWith("Chunk", first.name);
+        // Keeping the chunks resets their monsters in place.
+        first.transform.Find("Monsters/Near").gameObject.SetActive(false);
+        Level.reset(true, true);
+        Assert.Same(first, Level.GetChunkAt(new Vector3(0, 0, 10)));
+        Assert.True(On(first, "Monsters/Near"));
     }
 
     [Fact]
