@@ -94,7 +94,8 @@ public class LevelTests : GameTest
         Level.SetConnectorsToInstantiate(1);
         Level.reset(false, true);
 
-        Assert.False(Level.GetChunkAt(new Vector3(0, 0, 10)).IsEnd);
+        var connector = Level.GetChunkAt(new Vector3(0, 0, 10));
+        Assert.False(connector.IsEnd);
         Assert.True(Level.GetChunkAt(new Vector3(0, 5, 60)).IsEnd);
         Run(6f);
         Assert.True(Level.GetChunkAt(player.position).IsEnd);
@@ -106,7 +107,62 @@ public class LevelTests : GameTest
         Assert.True(player.position.z > 320f && Mathf.Abs(player.position.y) < 0.1f);
         Assert.StartsWith("Chunk", Level.GetChunkAt(player.position).name);
         Assert.Null(Level.GetChunkAt(new Vector3(0, 0, 25)));
+        Assert.False(connector.gameObject.activeSelf);
         // Chunk 6 on (z 300) is at level 2, which keeps only Hard layouts.
         Assert.True(On(Level.GetChunkAt(new Vector3(0, 0, 310)), "Hard"));
+
+        // A restart as SurvivalGameLogic.Reset makes it: the chunks go, then new ones from the player's new place.
+        Level.reset(false, false);
+        Assert.Null(Level.GetChunkAt(player.position));
+        player.position = Vector3.zero;
+        Level.reset(false, true);
+        var first = Level.GetChunkAt(new Vector3(0, 0, 10));
+        Assert.StartsWith("Chunk", first.name);
+        // Keeping the chunks resets their monsters in place.
+        first.transform.Find("Monsters/Near").gameObject.SetActive(false);
+        Level.reset(true, true);
+        Assert.Same(first, Level.GetChunkAt(new Vector3(0, 0, 10)));
+        Assert.True(On(first, "Monsters/Near"));
+    }
+
+    [Fact]
+    public void LayoutsFollowTheirWeightsAndReferencesTheirProbabilities()
+    {
+        int medium = 0, coins = 0;
+        for (int i = 0; i < 400; i++)
+        {
+            var chunk = Build("Chunk");
+            Assert.Equal(1, new[] { "Easy", "Medium", "Hard", "Unused" }.Count(layout => On(chunk, layout)));
+            Assert.False(On(chunk, "Hard") || On(chunk, "Crate"));
+            medium += On(chunk, "Medium") ? 1 : 0;
+            coins += On(chunk, "Coins") ? 1 : 0;
+            chunk.Recycle();
+        }
+        // Medium weighs 1 of 4 at level 0; the coins are kept with probability 0.5.
+        Assert.InRange(medium, 70, 130);
+        Assert.InRange(coins, 160, 240);
+
+        // Past the last row of the weight data, the last row holds.
+        Level.currentLevel = 7;
+        Assert.True(On(Build("Chunk"), "Hard"));
+    }
+
+    [Fact]
+    public void RecycledItemsAreReusedAsNewOnesOnlyForTheirOwnPrefab()
+    {
+        var chunk = Build("Chunk");
+        chunk.transform.Find("Monsters/Near").gameObject.SetActive(false);
+        chunk.Recycle();
+        Assert.NotSame(chunk, Build("Connector"));
+        var again = Build("Chunk");
+        Assert.Same(chunk, again);
+        Assert.True(On(again, "Monsters/Near"));
+        Assert.NotSame(again, Build("Chunk"));
+
+        // A pooled object destroyed meanwhile is not handed out.
+        again.Recycle();
+        Object.Destroy(again.gameObject);
+        var fresh = Build("Chunk");
+        Assert.True(fresh != null && fresh.gameObject.activeInHierarchy);
     }
 }
