@@ -4,7 +4,6 @@
 public static class Tag
 {
     public const string Platform = "Platform";
-    public const string Bouncer = "Bouncer";
     public const string Sprint = "Sprint";
     public const string Climb = "Climb";
 

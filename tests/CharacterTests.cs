@@ -98,7 +98,8 @@ public class CharacterTests : GameTest
         Ground(-10, 300, 0);
         var sm = Player();
 
-        GameEventDispatcher.Dispatch(this, new StartComboEvent());
+        // Three enemies in a row start a combo.
+        for (int i = 0; i < 3; i++) ComboManager.Instance.EnemyTaken();
         var combo = Scene.objects.Single(g => g.name == "ComboFeedback(Clone)");
         Assert.Equal("Character1_Hips", combo.transform.parent.name);
         Run(0.2f, Dt);
