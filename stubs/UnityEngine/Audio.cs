@@ -9,7 +9,7 @@ namespace UnityEngine
         public float length { get; internal set; }
     }
 
-    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+    public enum AudioRolloffMode { Logarithmic }
 
     public class AudioSource : Behaviour
     {

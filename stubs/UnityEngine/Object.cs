@@ -162,11 +162,6 @@ namespace UnityEngine
             Scene.StepCoroutine(co);
             return co;
         }
-
-        public void StopAllCoroutines()
-        {
-            foreach (var co in Scene.coroutines.Where(c => c.owner == this)) co.done = true;
-        }
     }
 
     public class GameObject : Object

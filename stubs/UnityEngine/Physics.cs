@@ -22,8 +22,8 @@ namespace UnityEngine
     {
         public Vector3 normal { get; internal set; }
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Collider collider { get; internal set; }
+        internal float distance { get; set; }
+        internal Collider collider { get; set; }
         public Transform transform => collider?.transform;
     }
 
@@ -77,7 +77,7 @@ namespace UnityEngine
     public class CharacterController : Collider
     {
         public float height { get; set; } = 2f;
-        public float radius { get; set; } = 0.5f;
+        internal float radius { get; set; } = 0.5f;
         public Vector3 center { get; set; }
         public Vector3 velocity { get; private set; }
         public bool isGrounded { get; private set; }
@@ -107,5 +107,5 @@ namespace UnityEngine
         }
     }
 
-    [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+    [Flags] public enum CollisionFlags { None = 0, Below = 4 }
 }

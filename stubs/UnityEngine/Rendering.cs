@@ -31,8 +31,8 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public int width { get; internal set; }
-        public int height { get; internal set; }
+        internal int width { get; set; }
+        internal int height { get; set; }
     }
 
     public class Texture2D : Texture
@@ -57,7 +57,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         /// <summary>The triggers set, in order.</summary>
-        public readonly List<string> triggers = new List<string>();
+        internal readonly List<string> triggers = new List<string>();
         public void SetTrigger(string name) => triggers.Add(name);
         public bool GetBool(string name) => bools.TryGetValue(name, out var b) && b;
         public void SetBool(string name, bool value) => bools[name] = value;

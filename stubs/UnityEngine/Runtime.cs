@@ -29,7 +29,7 @@ namespace UnityEngine
 
     public enum KeyCode { None, Space, LeftArrow, RightArrow, UpArrow, DownArrow }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Ended }
 
     public struct Touch
     {
@@ -75,10 +75,10 @@ namespace UnityEngine
         public static void Log(object message) => Write("", message);
         public static void LogWarning(object message) => Write("Warning: ", message);
         public static void LogError(object message) => Write("Error: ", message);
-        public static void LogException(Exception e) => Write("Exception: ", e);
+        internal static void LogException(Exception e) => Write("Exception: ", e);
     }
 
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, LinuxPlayer, IPhonePlayer, Android }
+    public enum RuntimePlatform { OSXWebPlayer, WindowsWebPlayer, LinuxPlayer, IPhonePlayer, Android }
 
     public static class Application
     {

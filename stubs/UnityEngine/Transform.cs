@@ -33,13 +33,13 @@ namespace UnityEngine
         internal Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
 
         /// <summary>A point in this transform's space to world space, through every parent's scale, rotation and position.</summary>
-        public Vector3 TransformPoint(Vector3 p)
+        internal Vector3 TransformPoint(Vector3 p)
         {
             var inParent = localPosition + localRotation * Vector3.Scale(localScale, p);
             return parentT == null ? inParent : parentT.TransformPoint(inParent);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 p)
+        internal Vector3 InverseTransformPoint(Vector3 p)
         {
             var local = Quaternion.Inverse(localRotation) * ((parentT == null ? p : parentT.InverseTransformPoint(p)) - localPosition);
             return new Vector3(local.x / localScale.x, local.y / localScale.y, local.z / localScale.z);

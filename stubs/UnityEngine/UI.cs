@@ -1,4 +1,4 @@
-// Stand-in for the engine's UI (Unity): images, buttons, pointer events. Nothing is drawn: a screen is the state of these components.
+// Stand-in for the engine (Unity): UI images, buttons, events and pointer handlers. Nothing is drawn: a screen is the state of these components.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -30,7 +30,7 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         public Color color { get; set; } = Color.white;
-        public virtual Material material { get; set; }
+        public Material material { get; set; }
     }
 
     public class Image : Graphic
