@@ -46,16 +46,6 @@ public class GUI3DLocalization
 		return texts.TryGetValue(id, out text) ? text : fallback;
 	}
 
-	/// <summary>
-	/// Drops the texts read so far (the files are read again) and tells the subscribers to refresh theirs.
-	/// </summary>
-	public void RefreshLanguage(string language)
-	{
-		sections.Clear();
-		if (RefreshLanguageEvent != null)
-			RefreshLanguageEvent(language);
-	}
-
 	private static Dictionary<string, string> Read(string section)
 	{
 		Dictionary<string, string> texts = new Dictionary<string, string>();

@@ -13,7 +13,9 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
+        AudioClip source;
+        /// <summary>A new clip stops the source and rewinds it.</summary>
+        public AudioClip clip { get => source; set { if (value != source) { isPlaying = false; time = 0; } source = value; } }
         public float spatialBlend { get; set; }
         public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
         public bool playOnAwake { get; set; } = true;
@@ -27,7 +29,8 @@ namespace UnityEngine
         public AudioRolloffMode rolloffMode { get; set; }
         public bool isPlaying { get; private set; }
 
-        public void Play() { if (clip == null) return; isPlaying = true; time = 0; }
+        /// <summary>Plays from time: the start after Stop or the clip's end, where it was after Pause, or where time was set.</summary>
+        public void Play() { if (clip == null) return; isPlaying = true; }
         public void Stop() { isPlaying = false; time = 0; }
         public void Pause() => isPlaying = false;
 
