@@ -13,7 +13,7 @@ public class GUI3DLocalization
 	private Dictionary<string, Dictionary<string, string>> sections = new Dictionary<string, Dictionary<string, string>>();
 
 	/// <summary>
-	/// Raised with the new language when it changes, so that the screens read their texts again.
+	/// The screens subscribe to read their texts again when the language changes; this build ships one language.
 	/// </summary>
 	public event Action<string> RefreshLanguageEvent;
 
