@@ -20,14 +20,8 @@ public class GUI3DText : MonoBehaviour
 
 	void Start()
 	{
-		GUI3DLocalization.Instance.RefreshLanguageEvent += OnRefreshLanguage;
 		if (localizedText == null)
 			RefreshText();
-	}
-
-	void OnDestroy()
-	{
-		GUI3DLocalization.Instance.RefreshLanguageEvent -= OnRefreshLanguage;
 	}
 
 	/// <summary>
@@ -46,11 +40,6 @@ public class GUI3DText : MonoBehaviour
 			RefreshText();
 		else
 			ShowText();
-	}
-
-	private void OnRefreshLanguage(string language)
-	{
-		RefreshText();
 	}
 
 	private void ShowText()
