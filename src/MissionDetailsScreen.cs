@@ -85,10 +85,9 @@ public class MissionDetailsScreen : MonoBehaviour, IBoostButtons
 			case MissionState.MainQuest:
 				CheckIfCanPlayMission();
 				objective = actualMission.PrimaryObjective;
-				// A mission that unlocks the next location lists that location's name as a reward.
-				// This reads Locations at ActualLocationID + 1, so such a mission needs a
-				// following location.
-				string nextLocationName = this.actualMission.unlockNextLocation ? MonoBehaviorSingleton<MissionManager>.Instance.Locations[playerAccountSettings.ActualLocationID + 1].LocalizationID : null;
+				// A mission that unlocks the next location lists that location's name as a reward;
+				// the last location's has no next location to name.
+				string nextLocationName = this.actualMission.unlockNextLocation && playerAccountSettings.ActualLocationID + 1 < MonoBehaviorSingleton<MissionManager>.Instance.Locations.Count ? MonoBehaviorSingleton<MissionManager>.Instance.Locations[playerAccountSettings.ActualLocationID + 1].LocalizationID : null;
 				this.ObjectiveReward.SetRewards(this.actualMission.PrimaryObjectiveReward, nextLocationName, objective.completed,0);
 				break;
 			case MissionState.SideQuest:
@@ -239,8 +238,8 @@ public class MissionDetailsScreen : MonoBehaviour, IBoostButtons
 	}
 
 	/// <summary>
-	/// Order matters: the level check runs first (main quest only), then the lives check, and only
-	/// then is a life consumed and the story screen opened.
+	/// Order matters: the level check (main quest) or the character check (side quest) runs first,
+	/// then the lives check, and only then is a life consumed and the story screen opened.
 	/// </summary>
 	private void OnPlayBtnClick()
 	{
@@ -251,6 +250,8 @@ public class MissionDetailsScreen : MonoBehaviour, IBoostButtons
 					return;
 				break;
 			case MissionState.SideQuest:
+				if (!this.CheckIfCanPlayByPlayer())
+					return;
 				break;
 			case MissionState.BothCompleted:
 				break;

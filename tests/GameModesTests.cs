@@ -90,7 +90,7 @@ public class GameModesTests : GameTest
         float endZ = player.position.z;
         Assert.InRange(endZ, 50f, 51f);
         Assert.Equal(1, account.playerSettings.ActualLocationID);
-        Assert.True(Object.FindObjectsOfType<GUI3D>(true).Single(s => s.name == "Game").gameObject.activeSelf);
+        Assert.NotNull(GUI3DManager.Instance.GetActiveGUI("Game"));
         Assert.True(Popup("TutorialFinished").IsOpen);
         var reloaded = Make("Reloaded", typeof(PlayerAccount)).GetComponent<PlayerAccount>();
         Assert.True(reloaded.playerGameState.isTutorialGamePlayDone);

@@ -47,6 +47,9 @@ public class ScreensTests : GameTest
 
     static void Go(string transition, GUI3DScreenParameters p = null) => GUI3DManager.Instance.ExecuteTransition(transition, p);
 
+    /// <summary>The copy of that scene screen that is shown, or null.</summary>
+    static T Current<T>(UnityEngine.Object template) where T : Component => GUI3DManager.Instance.GetActiveGUI(template.name)?.GetComponent<T>();
+
     [Fact]
     public void LevelUpBuysTheMissingExperienceWithHardCash()
     {
@@ -72,15 +75,15 @@ public class ScreensTests : GameTest
         account.GetWallet().HardCash = price - 1;
         button.onClick.Invoke();
         gems.Close(PopupResult.No, false);
-        Assert.False(shop.gameObject.activeSelf);
+        Assert.Null(Current<Probe>(shop));
         button.onClick.Invoke();
         Assert.True(gems.IsOpen);
         gems.Close(PopupResult.Button1, false);
-        Assert.Equal(ScreenMode.Cash, ((ScreenParameters)shop.got).mode);
-        shop.got = null;
+        var shown = Current<Probe>(shop);
+        Assert.Equal(ScreenMode.Cash, ((ScreenParameters)shown.got).mode);
         button.onClick.Invoke();
         gems.Close(PopupResult.Button1, false);
-        Assert.Null(shop.got);
+        Assert.Same(shown, Current<Probe>(shop));
         Assert.Equal(new[] { false, true }, shop.GetComponent<ShopScreen>().sections.Select(s => s.activeSelf));
         Assert.Equal(1, character.Level);
 
@@ -109,11 +112,13 @@ public class ScreensTests : GameTest
         account.SetActualLocationId(1);
         account.CreateMission(1, 0);
         account.GetLocationProgress(1).Missions[0].PrimaryObjective = true;
-        var screen = Load("MissionSelect");
-        var details = Screen("MissionDetails", "MissionSelected");
+        var template = Load("MissionSelect");
+        var details = Load("MissionDetails");
+        var story = Screen("Story", "toStoryScreen");
 
         Go("toMissions", new UnlockNewItem(0));
-        var items = screen.GetComponent<MissionSelectScreen>().items;
+        var screen = Current<MissionSelectScreen>(template);
+        var items = screen.items;
         var b = Enumerable.Range(0, items.childCount).Select(i => items.GetChild(i).GetComponent<MissionSelectBtn>()).ToArray();
         Assert.Equal(new[] { "SideQuest", "MainQuest", "MainQuest", "BossMission" }, b.Select(x => Shown(x.layout)));
         Assert.Equal(new[] { false, true, true, true }, b.Select(x => x.Locked.activeSelf));
@@ -136,21 +141,41 @@ public class ScreensTests : GameTest
 
         // A locked mission ignores the click; an unlocked one is chosen.
         b[2].button2.onClick.Invoke();
-        Assert.True(screen.activeSelf);
+        Assert.Same(screen, Current<MissionSelectScreen>(template));
         b[1].button2.onClick.Invoke();
-        Assert.True(details.gameObject.activeSelf && !screen.activeSelf);
+        Assert.Null(Current<MissionSelectScreen>(template));
         Assert.Equal(1, account.playerSettings.ActualMissionID);
+        Host.Step(0.05f);
+        Assert.Equal("Coins of the carnival", Current<MissionDetailsScreen>(details).missionName.text);
+
+        // Back to a fresh list, then mission 0: its own texts, and Play uses a life for the story screen.
+        Go("toMissions");
+        Host.Step(0.05f);
+        items = Current<MissionSelectScreen>(template).items;
+        Assert.Equal(4, items.childCount);
+        items.GetChild(0).GetComponent<MissionSelectBtn>().button2.onClick.Invoke();
+        Host.Step(0.05f);
+        var shown = Current<MissionDetailsScreen>(details);
+        Assert.Equal("Beach run", shown.missionName.text);
+        int lives = account.playerSettings.Lifes;
+        shown.playButton.onClick.Invoke();
+        Assert.Equal(lives - 1, account.playerSettings.Lifes);
+        Assert.NotNull(Current<Probe>(story));
     }
 
-    MissionDetailsScreen Details(int mission, bool primaryDone = false, bool secondaryDone = false)
+    GameObject detailsTemplate;
+
+    /// <summary>The details of that mission, shown by their transition.</summary>
+    MissionDetailsScreen Details(int mission, bool primaryDone = false, bool secondaryDone = false, int location = 1)
     {
-        account.SetActualLocationId(1);
+        account.SetActualLocationId(location);
         account.SetActualMissionId(mission);
-        var m = MissionManager.Instance.Locations[1].Missions[mission];
+        var m = MissionManager.Instance.Locations[location].Missions[mission];
         (m.PrimaryObjective.completed, m.SecondaryObjective.completed) = (primaryDone, secondaryDone);
-        var screen = Load("MissionDetails").GetComponent<MissionDetailsScreen>();
+        detailsTemplate ??= Load("MissionDetails");
+        Go("MissionSelected");
         Host.Step(0.05f);
-        return screen;
+        return Current<MissionDetailsScreen>(detailsTemplate);
     }
 
     static Card CardOf(MissionDetailsScreen s) => s.cardParent.GetComponentInChildren<Card>();
@@ -174,12 +199,12 @@ public class ScreensTests : GameTest
         screen.playButton.onClick.Invoke();
         Assert.Equal(lives - 1, account.playerSettings.Lifes);
         Assert.True(!Playing("Location1") && Playing("Play"));
-        Assert.True(story.gameObject.activeSelf && !screen.gameObject.activeSelf);
+        Assert.NotNull(Current<Probe>(story));
 
         // PlayMissionBtn: the story screen straight away, with the button sound and no life used.
         Go("MissionSelected");
         C<Button>("PlayMission", typeof(PlayMissionBtn)).onClick.Invoke();
-        Assert.True(story.gameObject.activeSelf && Playing("Button"));
+        Assert.True(Current<Probe>(story) != null && Playing("Button"));
         Assert.Equal(lives - 1, account.playerSettings.Lifes);
 
         // TutoraMissionDetails shows its message once.
@@ -201,6 +226,7 @@ public class ScreensTests : GameTest
         var story = Screen("Story", "toStoryScreen");
         var levelPopup = Popup("TutoraMessageMissionDetails");
         var lifePopup = Popup("PurchaseLife");
+        var cardPopup = Popup("ErrorPopup");
 
         // Mission 1 needs level 2: the card wobbles and the popup tells the level.
         var screen = Details(1);
@@ -212,8 +238,7 @@ public class ScreensTests : GameTest
         Assert.Equal("You need level 2 to play this mission", levelPopup.messageText.text);
         Run(0.2f);
         Assert.NotEqual(1f, wobble.transform.localRotation.w);
-        Assert.False(story.gameObject.activeSelf);
-        UnityEngine.Object.Destroy(screen.gameObject);
+        Assert.Null(Current<Probe>(story));
 
         // No life: the purchase popup; OkOption buys one and plays it.
         account.playerSettings.Lifes = 0;
@@ -221,11 +246,11 @@ public class ScreensTests : GameTest
         screen = Details(0);
         screen.playButton.onClick.Invoke();
         lifePopup.Close(PopupResult.Cancel, false);
-        Assert.False(story.gameObject.activeSelf);
+        Assert.Null(Current<Probe>(story));
         screen.playButton.onClick.Invoke();
         Assert.True(lifePopup.IsOpen);
         lifePopup.Close(PopupResult.OkOption, false);
-        Assert.True(story.gameObject.activeSelf);
+        Assert.NotNull(Current<Probe>(story));
         Assert.Equal(0, account.playerSettings.Lifes);
 
         // Side quest of mission 1 needs BicycleKick: the card says so, saved as seen.
@@ -233,12 +258,21 @@ public class ScreensTests : GameTest
         Assert.Equal(("SideQuest", true, "3"), (Shown(CardOf(screen).layout), screen.dimmer.activeSelf, screen.ObjectiveReward.amountText.text));
         Assert.Equal("Only Bicycle Kick can play this side quest", screen.cardMessageText.text);
         Assert.Same(screen.TimeObjectiveIcon, screen.ObjectiveIcon.texture);
+        // Played with another character: the "card needed" popup, and no life used.
+        account.playerSettings.Lifes = 1;
+        screen.playButton.onClick.Invoke();
+        Assert.Equal(("Only Bicycle Kick can play this side quest", 1), (cardPopup.messageText.text, account.playerSettings.Lifes));
+        Assert.False(lifePopup.IsOpen);
         account.playerGameState.sideQuest = false;
         account.Load();
         Assert.True(account.playerGameState.sideQuest);
 
         screen = Details(1, primaryDone: true, secondaryDone: true);
         Assert.Equal(("Normal", false, true), (Shown(CardOf(screen).layout), screen.dimmer.activeSelf, screen.ObjectiveDone.activeSelf));
+
+        // The last location's boss has no next location to name.
+        screen = Details(3, location: 2);
+        Assert.Equal(("The castle boss", "8", false), (screen.missionName.text, screen.ObjectiveReward.amountText.text, screen.ObjectiveReward.locationReward.activeSelf));
     }
 
     [Fact]
@@ -248,11 +282,11 @@ public class ScreensTests : GameTest
         // Before the first win the list hands its first play button, and the details leave only play usable.
         var select = Load("MissionSelect");
         Go("toMissions");
-        var first = select.GetComponent<MissionSelectScreen>().items.GetChild(0).GetComponent<MissionSelectBtn>();
-        Assert.Same(first.button2, select.GetComponent<MissionSelectScreenTutorialContext>().playBtn);
+        var list = Current<MissionSelectScreen>(select);
+        var first = list.items.GetChild(0).GetComponent<MissionSelectBtn>();
+        Assert.Same(first.button2, list.GetComponent<MissionSelectScreenTutorialContext>().playBtn);
         var ctx = Details(0).GetComponent<MissionDetailsTutorialContext>();
         Assert.Equal((true, false, false, false), (ctx.playBtn.interactable, ctx.boostXp.interactable, ctx.boostCoin.interactable, ctx.cardParent.activeSelf));
-        UnityEngine.Object.Destroy(ctx.gameObject);
 
         // Enough missions won: the boost tutorial starts, boosts usable and play not; a boost asks for its purchase.
         account.playerGameState.firstMissionWon = true;
@@ -265,7 +299,7 @@ public class ScreensTests : GameTest
         ctx = Details(0).GetComponent<MissionDetailsTutorialContext>();
         Assert.Equal((false, true, true), (ctx.playBtn.interactable, ctx.boostXp.interactable, ctx.boostCoin.interactable));
         ctx.boostCoin.onClick.Invoke();
-        var got = (ScreenParameters)boosts.got;
+        var got = (ScreenParameters)Current<Probe>(boosts).got;
         Assert.Equal((ScreenMode.MissionDetails, "BoostCoin"), (got.mode, got.id));
 
         account.playerGameState.tutorialBoostDone = true;
@@ -348,7 +382,7 @@ public class ScreensTests : GameTest
     {
         Sprite Alpha() => new Sprite { associatedAlphaSplitTexture = new Texture2D(4, 4) };
         var image = C<Image>("Btn");
-        var shared = image.material = new Material(new Shader());
+        var shared = image.material;
         var sprite = image.sprite = Alpha();
         var etc = image.gameObject.AddComponent<ETCImage>();
         typeof(ETCImage).GetField("grayScale", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(etc, true);

@@ -30,7 +30,10 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         public Color color { get; set; } = Color.white;
-        public Material material { get; set; }
+        static Material defaultMaterial;
+        Material assigned;
+        /// <summary>The material set on it, else the default one that graphics share.</summary>
+        public Material material { get => assigned ?? (defaultMaterial ??= new Material(new Shader())); set => assigned = value; }
     }
 
     public class Image : Graphic
