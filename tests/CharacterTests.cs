@@ -48,7 +48,7 @@ public class CharacterTests : GameTest
         var sm = Player();
         var t = sm.transform;
         var cc = sm.GetComponent<CharacterController>();
-        Run(0.5f, Dt);
+        for (int i = 0; i < 25; i++) { Host.Step(Dt); Assert.True(cc.isGrounded); }
         Assert.Equal(ActionCode.RUNNING, sm.GetCurrentState());
         Assert.True(t.position.z > 4);
 
@@ -170,6 +170,21 @@ public class CharacterTests : GameTest
         float z = t.position.z;
         Run(0.5f, Dt);
         Assert.True(t.position.z > z + 4);
+    }
+
+    [Fact]
+    public void RagdollThrownOnFlatFloorStopsWithinItsFrictionDistance()
+    {
+        Ground(-10, 300, 0);
+        var sm = Player();
+        var t = sm.transform;
+        Run(0.5f, Dt);
+        float z = t.position.z;
+        sm.KillPlayer(Vector3.back, 8000, DeathType.KILLING_SURFACE);
+        // Grounded, it keeps 1 - Friction * dt of its speed v each frame: it slides at most v * dt / (Friction * dt).
+        float reach = 8000 / ActRagdoll.Mass / ActRagdoll.Friction;
+        Run(3f, Dt);
+        Assert.InRange(z - t.position.z, 0.95f * reach, reach);
     }
 
     static void Touch(Vector2 from, Vector2 to)

@@ -79,10 +79,11 @@ namespace UnityEngine
         public float height { get; set; } = 2f;
         internal float radius { get; set; } = 0.5f;
         public Vector3 center { get; set; }
+        internal float skinWidth { get; set; } = 0.08f;
         public Vector3 velocity { get; private set; }
         public bool isGrounded { get; private set; }
 
-        /// <summary>Moves by motion; a downward move stops on the top of a collider under the capsule.</summary>
+        /// <summary>Moves by motion; a downward move stops on the top of a collider under the capsule, and is grounded within skinWidth above it.</summary>
         public CollisionFlags Move(Vector3 motion)
         {
             var from = transform.position;
@@ -97,9 +98,9 @@ namespace UnityEngine
                 {
                     var b = box.bounds;
                     if (x + radius > b.min.x && x - radius < b.max.x && z + radius > b.min.z && z - radius < b.max.z
-                        && b.max.y <= from.y + foot + 1e-3f && b.max.y >= to.y + foot && b.max.y > top) top = b.max.y;
+                        && b.max.y <= from.y + foot + 1e-3f && b.max.y >= to.y + foot - skinWidth && b.max.y > top) top = b.max.y;
                 }
-                if (top > float.NegativeInfinity) { to.y = top - foot; isGrounded = true; }
+                if (top > float.NegativeInfinity) { to.y = Mathf.Max(to.y, top - foot); isGrounded = true; }
             }
             transform.position = to;
             velocity = Time.deltaTime > 0 ? (to - from) / Time.deltaTime : Vector3.zero;
