@@ -1,6 +1,7 @@
 // The host's part: builds the boot objects that the game's first scene holds, runs frames until the profile
-// is ready (or the server's time-out), and prints what the game reached. BACKEND_URL gives the game server
-// stand-in's root address (default http://127.0.0.1:8080/); PLAYERPREFS_FILE the save file.
+// is ready (or the server's time-out), builds the achievements manager once it is, as the scene that holds it
+// would, and prints what the game reached. BACKEND_URL gives the game server stand-in's root address (default
+// http://127.0.0.1:8080/); PLAYERPREFS_FILE the save file.
 using System;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -20,7 +21,6 @@ public static class Program
         backend.SetActive(true);
 
         new GameObject("GameServer", typeof(EarthRushServer));
-        new GameObject("MessiGamesManager", typeof(MessiGamesManager));
         new GameObject("AppsFlyerStartup", typeof(AppsFlyerStartup));
         new GameObject("Incentives", typeof(Incentives));
         var audio = new GameObject("AudioManager");
@@ -31,6 +31,8 @@ public static class Program
 
         var server = (EarthRushServer)GameServer.Instance;
         Host.StepUntil(() => PlayerAccount.Instance.IsReady, 15f, 1f / 30);
+        if (PlayerAccount.Instance.IsReady)
+            new GameObject("MessiGamesManager", typeof(MessiGamesManager));
 
         var account = PlayerAccount.Instance;
         var character = account.GetActualCharacter();

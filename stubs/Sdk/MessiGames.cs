@@ -8,8 +8,8 @@ namespace MessiGamesSDK
     {
         public static string GameId { get; private set; }
         public static string ApiURL;
-        public static string FacebookId;
-        public static string PromoCode;
+        public static string FacebookId { get; set { field = value; Console.WriteLine("[achievements SDK] facebook id \"" + value + "\""); } }
+        public static string PromoCode { get; set { field = value; Console.WriteLine("[achievements SDK] promo code \"" + value + "\""); } }
         /// <summary>Every achievement reported, in order.</summary>
         public static readonly List<KeyValuePair<string, float>> Reported = new List<KeyValuePair<string, float>>();
 
