@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Records the game's analytics events and screens in the log.
+/// Stand-in for the analytics service: records the game's events and screens in the log.
 /// </summary>
 public static class AnalyticsManager
 {

@@ -1,3 +1,4 @@
+// Stand-in for the maker's SDK (ObneLioSDK): only its hasher, SHA-256 of a text as lower-case hex.
 using System.Security.Cryptography;
 using System.Text;
 
