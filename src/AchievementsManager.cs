@@ -23,7 +23,9 @@ public class AchievementsManager
 		}
 	}
 
-	/// <summary>Reports the not yet reported achievements of that type whose value the player has now reached.</summary>
+	/// <summary>
+	/// Reports the not yet reported achievements of that type whose value the player has now reached.
+	/// </summary>
 	public void CheckAchievementsDone( AchievementsType type )
 	{
 		List<string> reported = new List<string>( PlayerPrefs.GetString(REPORTED_KEY, string.Empty).Split('\n') );
@@ -39,7 +41,9 @@ public class AchievementsManager
 		}
 	}
 
-	/// <summary>How far the player is in what the type counts.</summary>
+	/// <summary>
+	/// How far the player is in what the type counts.
+	/// </summary>
 	private int Progress( AchievementsType type )
 	{
 		switch( type )

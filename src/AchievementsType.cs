@@ -3,6 +3,8 @@
 /// </summary>
 public enum AchievementsType
 {
-	/// <summary>Locations unlocked.</summary>
+	/// <summary>
+	/// Locations unlocked.
+	/// </summary>
 	Location
 }

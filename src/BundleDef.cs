@@ -6,7 +6,9 @@ public class BundleDef
 	public int[] ProbabilitiesPerRarity;
 	public int CardsCount;
 
-	/// <summary>From the bundle catalogue, whose probabilities are fractions: 0.25 becomes weight 25.</summary>
+	/// <summary>
+	/// From the bundle catalogue, whose probabilities are fractions: 0.25 becomes weight 25.
+	/// </summary>
 	public BundleDef( BundleEntry entry )
 	{
 		ProbabilitiesPerRarity = new int[] {

@@ -21,13 +21,17 @@ public class CounterTimer
 		elapsed += dt;
 	}
 
-	/// <summary>Starts counting again from zero.</summary>
+	/// <summary>
+	/// Starts counting again from zero.
+	/// </summary>
 	public void Reset()
 	{
 		elapsed = 0f;
 	}
 
-	/// <summary>Starts counting again from zero with a new length.</summary>
+	/// <summary>
+	/// Starts counting again from zero with a new length.
+	/// </summary>
 	public void ResetToLength( float newLength )
 	{
 		length = newLength;

@@ -5,7 +5,9 @@ using System.Collections;
 /// </summary>
 public static class CurrentBundleVersion
 {
-	/// <summary>Saves written before the version was stored have the 1.0.10 layout.</summary>
+	/// <summary>
+	/// Saves written before the version was stored have the 1.0.10 layout.
+	/// </summary>
 	private const string FIRST_VERSION = "1.0.10";
 
 	public static string version
@@ -18,7 +20,9 @@ public static class CurrentBundleVersion
 		ht["bundleVersion"] = version;
 	}
 
-	/// <summary>The version the save was written by.</summary>
+	/// <summary>
+	/// The version the save was written by.
+	/// </summary>
 	public static string Deserialize( Hashtable ht )
 	{
 		if( ht.ContainsKey("bundleVersion") )

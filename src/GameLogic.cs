@@ -10,11 +10,15 @@ public class GameLogic : MonoBehaviorSingleton<GameLogic>
     {
         Tutorial,
         Survival,
-        /// <summary>Survival that goes on from where the tutorial ended, without a reset.</summary>
+        /// <summary>
+        /// Survival that goes on from where the tutorial ended, without a reset.
+        /// </summary>
         SurvivalFromTutorial
     }
 
-    /// <summary>Hard cash that a revive costs.</summary>
+    /// <summary>
+    /// Hard cash that a revive costs.
+    /// </summary>
     public int RevivePrice = 5;
     public GameMode PrevGameMode;
 

@@ -9,7 +9,9 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 		InitializeMasterLists();
 	}
 
-	/// <summary>Starts the catalogue requests; the base game server needs none.</summary>
+	/// <summary>
+	/// Starts the catalogue requests; the base game server needs none.
+	/// </summary>
 	protected virtual void InitializeMasterLists()
 	{
 	}

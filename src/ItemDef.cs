@@ -8,10 +8,14 @@ public class ItemDef
 	public int amount;
 	public int priceSoftCash;
 	public int priceHardCash;
-	/// <summary>Boosts: minutes and multiplier, from the boost catalogue entry of the same id.</summary>
+	/// <summary>
+	/// Boosts: minutes and multiplier, from the boost catalogue entry of the same id.
+	/// </summary>
 	public float duration;
 	public int multiplier;
-	/// <summary>Bundles: the bundle catalogue entry of the same id.</summary>
+	/// <summary>
+	/// Bundles: the bundle catalogue entry of the same id.
+	/// </summary>
 	public BundleDef bundleDef;
 
 	public ItemDef( ShopEntry entry )

@@ -10,7 +10,9 @@ public class JalbetiaDefinitionsManager : MonoBehaviorSingleton<JalbetiaDefiniti
 	private Dictionary<RarityTypes, List<MessiTypes>> perRarity;
 	private int builtFromEntries = -1;
 
-	/// <summary>The character types of each rarity (every rarity has a list, maybe empty).</summary>
+	/// <summary>
+	/// The character types of each rarity (every rarity has a list, maybe empty).
+	/// </summary>
 	public Dictionary<RarityTypes, List<MessiTypes>> messiPerRarity
 	{
 		get
@@ -20,7 +22,9 @@ public class JalbetiaDefinitionsManager : MonoBehaviorSingleton<JalbetiaDefiniti
 		}
 	}
 
-	/// <summary>The definition of a character type; a type the catalogue lacks gets Normal rarity.</summary>
+	/// <summary>
+	/// The definition of a character type; a type the catalogue lacks gets Normal rarity.
+	/// </summary>
 	public JalbetiaDefinition GetJalbetiaDefinition( int type )
 	{
 		Build();
@@ -34,7 +38,9 @@ public class JalbetiaDefinitionsManager : MonoBehaviorSingleton<JalbetiaDefiniti
 		return definition;
 	}
 
-	/// <summary>(Re)builds the tables when the catalogue has changed since the last time.</summary>
+	/// <summary>
+	/// (Re)builds the tables when the catalogue has changed since the last time.
+	/// </summary>
 	private void Build()
 	{
 		List<JalbetiaEntry> entries = JalbetiaMasterList.Instance.Entries;

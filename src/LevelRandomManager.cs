@@ -15,15 +15,21 @@ public class LevelRandomManager : MonoBehaviorSingleton<LevelRandomManager>
 {
     public int currentSurvivalLocation = 1;
 
-    /// <summary>The run's level, which the chunk being built uses.</summary>
+    /// <summary>
+    /// The run's level, which the chunk being built uses.
+    /// </summary>
     public int currentLevel;
 
     public int chunksPerLevel = 3;
 
-    /// <summary>Chunks are placed until they reach this far ahead of the player.</summary>
+    /// <summary>
+    /// Chunks are placed until they reach this far ahead of the player.
+    /// </summary>
     public float distanceAhead = 120f;
 
-    /// <summary>A chunk whose end is this far behind the player is recycled.</summary>
+    /// <summary>
+    /// A chunk whose end is this far behind the player is recycled.
+    /// </summary>
     public float distanceBehind = 30f;
 
     List<int[]> levelWeights = new List<int[]>();

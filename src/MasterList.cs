@@ -30,13 +30,17 @@ public class MasterList<TList, TEntry> where TList : MasterList<TList, TEntry>, 
 		}
 	}
 
-	/// <summary>The entries in the order the server sent them.</summary>
+	/// <summary>
+	/// The entries in the order the server sent them.
+	/// </summary>
 	public List<TEntry> Entries
 	{
 		get { return new List<TEntry>( entries.Values ); }
 	}
 
-	/// <summary>Null when no entry has that id.</summary>
+	/// <summary>
+	/// Null when no entry has that id.
+	/// </summary>
 	public TEntry GetEntryById( string id )
 	{
 		TEntry entry;

@@ -8,12 +8,16 @@ public class MonoBehaviorSingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
 	private static T instance;
 
-	/// <summary>When false, Instance keeps pointing at this object after it is destroyed (Destroyed tells it).</summary>
+	/// <summary>
+	/// When false, Instance keeps pointing at this object after it is destroyed (Destroyed tells it).
+	/// </summary>
 	protected bool setToNullAfterDestroy = true;
 
 	private bool destroyed;
 
-	/// <summary>True once OnDestroy has run.</summary>
+	/// <summary>
+	/// True once OnDestroy has run.
+	/// </summary>
 	protected bool Destroyed
 	{
 		get { return destroyed; }
@@ -39,7 +43,9 @@ public class MonoBehaviorSingleton<T> : MonoBehaviour where T : MonoBehaviour
 		}
 	}
 
-	/// <summary>Whether a live instance exists; never makes one.</summary>
+	/// <summary>
+	/// Whether a live instance exists; never makes one.
+	/// </summary>
 	public static bool IsAvailable()
 	{
 		if( instance == null )
@@ -68,12 +74,16 @@ public class MonoBehaviorSingleton<T> : MonoBehaviour where T : MonoBehaviour
 		}
 	}
 
-	/// <summary>Set-up of the manager, run from Awake.</summary>
+	/// <summary>
+	/// Set-up of the manager, run from Awake.
+	/// </summary>
 	protected virtual void Initialize()
 	{
 	}
 
-	/// <summary>Clean-up of the manager, run from OnDestroy.</summary>
+	/// <summary>
+	/// Clean-up of the manager, run from OnDestroy.
+	/// </summary>
 	protected virtual void Destroy()
 	{
 	}

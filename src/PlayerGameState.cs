@@ -15,10 +15,14 @@ public class PlayerGameState
 	public bool isTutorialGamePlayDone;
 	public bool sideQuest;
 	public bool allLocationsUnlocked;
-	/// <summary>Set once the free first card has been drawn; later bundles draw by rarity.</summary>
+	/// <summary>
+	/// Set once the free first card has been drawn; later bundles draw by rarity.
+	/// </summary>
 	public bool buyfreeCard;
 
-	/// <summary>Enemy types whose tutorial has been shown.</summary>
+	/// <summary>
+	/// Enemy types whose tutorial has been shown.
+	/// </summary>
 	private List<EnemyType> enemyTutorialsShown = new List<EnemyType>();
 
 	public void SetEnemyTutorialShown( EnemyType type )
@@ -51,7 +55,9 @@ public class PlayerGameState
 		accountHT["playerGameState"] = stateHT;
 	}
 
-	/// <summary>Keys missing from an older save leave their field as it is.</summary>
+	/// <summary>
+	/// Keys missing from an older save leave their field as it is.
+	/// </summary>
 	public void Deserialize( Hashtable ht )
 	{
 		if( !ht.ContainsKey("playerGameState") )

@@ -1,7 +1,9 @@
 using System;
 using System.Text;
 
-/// <summary>UTF-8 text to and from base64.</summary>
+/// <summary>
+/// UTF-8 text to and from base64.
+/// </summary>
 public static class StringUtil
 {
 	public static string EncodeTo64( string toEncode )
@@ -9,7 +11,9 @@ public static class StringUtil
 		return Convert.ToBase64String( Encoding.UTF8.GetBytes(toEncode) );
 	}
 
-	/// <summary>Null when the text is not base64.</summary>
+	/// <summary>
+	/// Null when the text is not base64.
+	/// </summary>
 	public static string DecodeFrom64( string encoded )
 	{
 		try

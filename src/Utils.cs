@@ -2,7 +2,9 @@ using UnityEngine;
 
 public static class Utils
 {
-	/// <summary>The device's id as the engine reports it.</summary>
+	/// <summary>
+	/// The device's id as the engine reports it.
+	/// </summary>
 	public static string GetDeviceUniqueId()
 	{
 		return SystemInfo.deviceUniqueIdentifier;
