@@ -6,13 +6,13 @@ using System.Collections;
 /// </summary>
 public class MasterListEntry
 {
-	public string Id;
+    public string Id;
 
-	public virtual void InitFromJson( Hashtable ht )
-	{
-		if( ht.ContainsKey("Id") )
-		{
-			Id = Convert.ToString( ht["Id"] );
-		}
-	}
+    public virtual void InitFromJson( Hashtable ht )
+    {
+        if(ht.ContainsKey("Id"))
+        {
+            Id = Convert.ToString( ht["Id"] );
+        }
+    }
 }
