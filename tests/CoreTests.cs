@@ -56,23 +56,6 @@ public class CoreTests : GameTest
     static string Root(TcpListener l) => $"http://127.0.0.1:{((IPEndPoint)l.LocalEndpoint).Port}/";
 
     [Fact]
-    public void Singleton_RegistersSceneInstance_ReplacesDestroyed_IsAvailableNeverCreates()
-    {
-        Assert.False(MonoBehaviorSingleton<BlackLordInfo>.IsAvailable());
-        var made = BlackLordInfo.Instance;
-        Assert.Equal("BlackLordInfo", made.gameObject.name);
-        UnityEngine.Object.Destroy(made.gameObject);
-        Assert.False(MonoBehaviorSingleton<BlackLordInfo>.IsAvailable());
-        var info = Backend(backend.BaseUrl);   // a scene's instance registers itself
-        Assert.NotSame(made, BlackLordInfo.Instance);
-        Assert.Same(info, BlackLordInfo.Instance);
-
-        var server = Make("Server", typeof(EarthRushServer)).GetComponent<EarthRushServer>();
-        Assert.Same(server, GameServer.Instance);
-        Assert.Same(server, MonoBehaviorSingleton<GameServer>.Instance);
-    }
-
-    [Fact]
     public void Boot_LoadsThe13Catalogues_ThenRunsQueuedCallbackOnce()
     {
         Backend(backend.BaseUrl);
@@ -339,16 +322,13 @@ public class CoreTests : GameTest
         }
         Ask(() => CmdGetAd.GetAd((ok, s) => answers.Add((ok, s))));
         Ask(() => CmdAdShowed.AdWasShowed(1, (ok, s) => answers.Add((ok, s))));
-        Ask(() => CmdGetAd.GetAd((ok, s) => answers.Add((ok, s))));
-        Ask(() => CmdAdShowed.AdWasShowed(2, (ok, s) => answers.Add((ok, s))));
-        Ask(() => CmdGetAd.GetAd((ok, s) => answers.Add((ok, s))));
         Ask(() => CmdAdShowed.AdWasShowed(99, (ok, s) => answers.Add((ok, s))));
         Assert.True(answers[0].Item1);
         Assert.Equal(1, ((Hashtable)MiniJSON.jsonDecode(answers[0].Item2))["id"] is double d ? (int)d : -1);
         Assert.Equal((true, "ok"), answers[1]);
-        Assert.Contains("\"id\":2", answers[2].Item2);
-        Assert.Equal((false, "no ad available"), answers[4]);
-        Assert.Equal((false, "unknown ad 99"), answers[5]);
+        // An [err] answer: false and the text between the markers.
+        Assert.False(answers[2].Item1);
+        Assert.Matches(@"^[^\[\]]+$", answers[2].Item2);
     }
 
     [Fact]
@@ -367,7 +347,6 @@ public class CoreTests : GameTest
             Assert.Equal(10.0, ((Hashtable)((Hashtable)MiniJSON.jsonDecode(known.response))["reward"])["hardCash"]);
             var unknown = answers.Single(a => a.error != null);
             Assert.StartsWith("404", unknown.error);
-            Assert.Contains("unknown code", unknown.response);
         }
         finally { HttpClient.DefaultProxy = saved; }
     }

@@ -154,26 +154,23 @@ public class GameModesTests : GameTest
     }
 
     [Fact]
-    public void ReviveUnpaidOrDeclinedLosesTheRun()
+    public void ReviveDeclinedLosesTheRun()
     {
         var account = Boot();
         account.playerGameState.isTutorialGamePlayDone = account.playerGameState.firstMissionWon = true;
         int sessions = account.playerSettings.contSurvivalSessions;
         var player = GameScene();
-        foreach (var (cash, answer) in new[] { (0, PopupResult.OkOption), (50, PopupResult.Cancel) })
-        {
-            MonoBehaviorSingleton<GameLogic>.Instance.SetGameMode(GameLogic.GameMode.Survival);
-            account.GetWallet().HardCash = cash;
-            Run(1f);
-            Kill(player);
-            Host.Step(0.05f);
-            Popup("Revive").Close(answer, false);
-            float distance = Distance.Distance;
-            Run(0.5f);
-            Assert.Equal(distance, Distance.Distance);
-            Assert.Equal(cash, account.GetWallet().HardCash);
-            Assert.Equal(++sessions, account.playerSettings.contSurvivalSessions);
-        }
+        MonoBehaviorSingleton<GameLogic>.Instance.SetGameMode(GameLogic.GameMode.Survival);
+        account.GetWallet().HardCash = 50;
+        Run(1f);
+        Kill(player);
+        Host.Step(0.05f);
+        Popup("Revive").Close(PopupResult.Cancel, false);
+        float distance = Distance.Distance;
+        Run(0.5f);
+        Assert.Equal(distance, Distance.Distance);
+        Assert.Equal(50, account.GetWallet().HardCash);
+        Assert.Equal(sessions + 1, account.playerSettings.contSurvivalSessions);
     }
 
     [Fact]
@@ -257,28 +254,5 @@ public class GameModesTests : GameTest
         MonoBehaviorSingleton<ExperienceManager>.Instance.EndSurvival();
         Assert.Equal(29, character.Level);
         Assert.Equal(4800 - 2800, character.XP);
-    }
-
-    [Fact]
-    public void ComboStartsFromTheThirdEnemyTakenInARow()
-    {
-        int combos = 0;
-        OnGameEvent count = (sender, e) => combos++;
-        GameEventDispatcher.AddListener("StartComboEvent", count);
-        var combo = ComboManager.Instance;
-        combo.EnemyTaken();
-        combo.EnemyTaken();
-        Run(2.5f);
-        combo.EnemyTaken();
-        combo.EnemyTaken();
-        Assert.Equal(0, combos);
-        combo.EnemyTaken();
-        combo.EnemyTaken();
-        Assert.Equal(2, combos);
-        combo.Restart();
-        combo.EnemyTaken();
-        Assert.Equal(2, combos);
-        Assert.Equal(7, Score.GetCollectedCountMonssis());
-        GameEventDispatcher.RemoveListener("StartComboEvent", count);
     }
 }

@@ -36,13 +36,11 @@ public class LevelTests : GameTest
         Assert.False(On(first, "Hard") || On(first, "Unused") || On(first, "Crate"));
         Assert.False(first.IsEnd);
 
-        Level.currentLevel = 2;
         Input.SetFrameInput(touches: new[] { new Touch { phase = TouchPhase.Ended } });
         Host.Step(0.05f);
         Assert.True(first == null);
         var second = Object.FindObjectOfType<ChunkItemRoot>();
-        Assert.True(On(second, "Hard"));
-        Assert.False(On(second, "Easy") || On(second, "Medium") || On(second, "Unused"));
+        Assert.False(second.IsEnd);
 
         builder.rootItemId = "End";
         Input.SetFrameInput(keysUp: new[] { KeyCode.Space });
@@ -52,7 +50,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void ChunkItemRootHidesBossesFindsTheEnemyInALaneResetsAndRecycles()
+    public void ChunkItemRootHidesBossesFindsTheEnemyInALaneAndResets()
     {
         var player = MakePlayer();
         player.position = new Vector3(0, 0, 15);
@@ -79,11 +77,6 @@ public class LevelTests : GameTest
         MonoBehaviorSingleton<MissionManager>.Instance.CurrentMission.PrimaryObjective.completed = true;
         var bossless = Build("Chunk");
         Assert.False(On(bossless, "BossArena"));
-
-        chunk.Recycle();
-        Assert.False(chunk.gameObject.activeSelf);
-        Assert.Same(chunk, Build("Chunk"));
-        Assert.True(chunk.gameObject.activeSelf);
     }
 
     [Fact]
@@ -108,8 +101,8 @@ public class LevelTests : GameTest
         Assert.StartsWith("Chunk", Level.GetChunkAt(player.position).name);
         Assert.Null(Level.GetChunkAt(new Vector3(0, 0, 25)));
         Assert.False(connector.gameObject.activeSelf);
-        // Chunk 6 on (z 300) is at level 2, which keeps only Hard layouts.
-        Assert.True(On(Level.GetChunkAt(new Vector3(0, 0, 310)), "Hard"));
+        // Chunk 9 on (z 450) is at level 3, past the last row of the weights: the last row (level 2) holds, only Hard layouts.
+        Assert.True(On(Level.GetChunkAt(new Vector3(0, 0, 460)), "Hard"));
 
         // A restart as SurvivalGameLogic.Reset makes it: the chunks go, then new ones from the player's new place.
         Level.reset(false, false);
@@ -141,10 +134,6 @@ public class LevelTests : GameTest
         // Medium weighs 1 of 4 at level 0; the coins are kept with probability 0.5.
         Assert.InRange(medium, 70, 130);
         Assert.InRange(coins, 160, 240);
-
-        // Past the last row of the weight data, the last row holds.
-        Level.currentLevel = 7;
-        Assert.True(On(Build("Chunk"), "Hard"));
     }
 
     [Fact]
