@@ -44,7 +44,10 @@ public class GameModesTests : GameTest
         ground.layer = 8;
         ground.transform.position = new Vector3(0, -0.5f, 500);
         ground.GetComponent<BoxCollider>().size = new Vector3(20, 1, 1200);
-        return Make("Player", typeof(CharacterController), typeof(Animator), typeof(CharSkin), typeof(Character), typeof(CharStateMachine)).transform;
+        var player = Make("Player", typeof(CharacterController), typeof(Animator), typeof(CharSkin), typeof(Character), typeof(CharStateMachine));
+        player.GetComponent<CharacterController>().height = 2.1f;
+        player.GetComponent<CharacterController>().center = new Vector3(0, 1.1f, 0);
+        return player.transform;
     }
 
     /// <summary>The game scene: player, location music, the screen "StartGame" leads to, the popups, GameLogic.</summary>
