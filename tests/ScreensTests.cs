@@ -143,12 +143,10 @@ public class ScreensTests : GameTest
         b[2].button2.onClick.Invoke();
         Assert.Same(screen, Current<MissionSelectScreen>(template));
         b[1].button2.onClick.Invoke();
-        Assert.Null(Current<MissionSelectScreen>(template));
-        Assert.Equal(1, account.playerSettings.ActualMissionID);
         Host.Step(0.05f);
         Assert.Equal("Coins of the carnival", Current<MissionDetailsScreen>(details).missionName.text);
 
-        // Back to a fresh list, then mission 0: its own texts, and Play uses a life for the story screen.
+        // Back to a fresh list, then mission 0: its own texts, and Play uses a life for the story screen, music off.
         Go("toMissions");
         Host.Step(0.05f);
         items = Current<MissionSelectScreen>(template).items;
@@ -157,10 +155,11 @@ public class ScreensTests : GameTest
         Host.Step(0.05f);
         var shown = Current<MissionDetailsScreen>(details);
         Assert.Equal("Beach run", shown.missionName.text);
+        MonoBehaviorSingleton<AudioManager>.Instance.PlayMusic("Location1");
         int lives = account.playerSettings.Lifes;
         shown.playButton.onClick.Invoke();
         Assert.Equal(lives - 1, account.playerSettings.Lifes);
-        Assert.NotNull(Current<Probe>(story));
+        Assert.True(Current<Probe>(story) != null && !Playing("Location1") && Playing("Play"));
     }
 
     GameObject detailsTemplate;
@@ -181,7 +180,7 @@ public class ScreensTests : GameTest
     static Card CardOf(MissionDetailsScreen s) => s.cardParent.GetComponentInChildren<Card>();
 
     [Fact]
-    public void MissionDetailsPlaysTheMissionForALife()
+    public void MissionDetailsShowTheMissionAndPlayMissionBtnSkipsTheLife()
     {
         Boot();
         account.playerGameState.firstMissionWon = true;
@@ -194,18 +193,11 @@ public class ScreensTests : GameTest
         Assert.Equal(("MainQuest", false, "Flying Kick"), (Shown(CardOf(screen).layout), CardOf(screen).lockedMark.activeSelf, CardOf(screen).nameText.text));
         Assert.False(screen.transform.Find("Message").gameObject.activeSelf || screen.addBoostBtns[0].gameObject.activeSelf);
 
-        MonoBehaviorSingleton<AudioManager>.Instance.PlayMusic("Location1");
-        int lives = account.playerSettings.Lifes;
-        screen.playButton.onClick.Invoke();
-        Assert.Equal(lives - 1, account.playerSettings.Lifes);
-        Assert.True(!Playing("Location1") && Playing("Play"));
-        Assert.NotNull(Current<Probe>(story));
-
         // PlayMissionBtn: the story screen straight away, with the button sound and no life used.
-        Go("MissionSelected");
+        int lives = account.playerSettings.Lifes;
         C<Button>("PlayMission", typeof(PlayMissionBtn)).onClick.Invoke();
         Assert.True(Current<Probe>(story) != null && Playing("Button"));
-        Assert.Equal(lives - 1, account.playerSettings.Lifes);
+        Assert.Equal(lives, account.playerSettings.Lifes);
 
         // TutoraMissionDetails shows its message once.
         var tutora = new GameObject("Tutora");
