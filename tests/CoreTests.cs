@@ -24,26 +24,7 @@ public class CoreTests : GameTest
         base.Dispose();
     }
 
-    /// <summary>The backend object of a scene, pointed at the given server root.</summary>
-    static BlackLordInfo Backend(string root)
-    {
-        var info = Make("BlackLordInfo", typeof(BlackLordInfo)).GetComponent<BlackLordInfo>();
-        info.beSelector = BlackLordInfo.BackendSelector.SandboxEnv;
-        info.backendAddressRoot = root;
-        info.backendAddressSandbox = root + "doi_game";
-        return info;
-    }
-
-    /// <summary>Boots as the scene would: backend object, game server, then the profile once the server is ready.</summary>
-    PlayerAccount Boot()
-    {
-        Backend(backend.BaseUrl);
-        var server = Make("EarthRushServer", typeof(EarthRushServer)).GetComponent<EarthRushServer>();
-        Assert.True(Host.StepUntil(() => server.IsReady, 5f, 0.05f));
-        var account = Make("PlayerAccount", typeof(PlayerAccount)).GetComponent<PlayerAccount>();
-        Assert.True(Host.StepUntil(() => account.IsReady, 1f, 0.05f));
-        return account;
-    }
+    PlayerAccount Boot() => Boot(backend.BaseUrl);
 
     /// <summary>A loopback port that accepts connections and never answers.</summary>
     static TcpListener Silent()

@@ -20,22 +20,7 @@ public class GameModesTests : GameTest
     static DistanceManager Distance => MonoBehaviorSingleton<DistanceManager>.Instance;
     static ScoreManager Score => MonoBehaviorSingleton<ScoreManager>.Instance;
 
-    /// <summary>The boot objects pointed at the backend stand-in; the profile once the catalogues are in.</summary>
-    PlayerAccount Boot()
-    {
-        var info = Make("BlackLordInfo", typeof(BlackLordInfo)).GetComponent<BlackLordInfo>();
-        info.beSelector = BlackLordInfo.BackendSelector.SandboxEnv;
-        info.backendAddressRoot = backend.BaseUrl;
-        info.backendAddressSandbox = backend.BaseUrl + "doi_game";
-        Make("EarthRushServer", typeof(EarthRushServer));
-        var account = Make("PlayerAccount", typeof(PlayerAccount)).GetComponent<PlayerAccount>();
-        Assert.True(Host.StepUntil(() => account.IsReady
-            && MasterList<LevelExperienceMasterList, LevelExperienceEntry>.Instance.GetEntryById("30") != null
-            && MasterList<MultipliersPerRankMasterList, MultipliersEntry>.Instance.GetEntryById("2") != null
-            && MasterList<BoostCoinMasterList, BoostCoinEntry>.Instance.GetEntryById("boostcoinx2") != null
-            && MasterList<BoostXPMasterList, BoostXPEntry>.Instance.GetEntryById("boostXPx2") != null, 5f, 0.05f));
-        return account;
-    }
+    PlayerAccount Boot() => Boot(backend.BaseUrl);
 
     /// <summary>The player as its scene holds it, standing on a ground of layer 8.</summary>
     static Transform MakePlayer()

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using Backend;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -9,7 +10,7 @@ using Xunit;
 public class ScreensTests : GameTest
 {
     PlayerAccount account;
-    Backend.BackendServer backend;
+    BackendServer backend;
 
     /// <summary>A screen that keeps what its transition handed it.</summary>
     class Probe : GUI3D
@@ -424,17 +425,11 @@ public class ScreensTests : GameTest
         Assert.Equal("!BAD_TEXT", loc.GetText("NoSuchSection", "LocationEurope", "!BAD_TEXT"));
     }
 
-    /// <summary>The boot objects pointed at the backend stand-in, then the profile.</summary>
+    /// <summary>The profile, booted on a backend stand-in of its own.</summary>
     void Boot()
     {
-        backend = Backend.BackendServer.Start();
-        var info = C<BlackLordInfo>("BlackLordInfo");
-        info.beSelector = BlackLordInfo.BackendSelector.SandboxEnv;
-        (info.backendAddressRoot, info.backendAddressSandbox) = (backend.BaseUrl, backend.BaseUrl + "doi_game");
-        var server = C<EarthRushServer>("EarthRushServer");
-        Assert.True(Host.StepUntil(() => server.IsReady, 5f, 0.05f));
-        account = C<PlayerAccount>("PlayerAccount");
-        Assert.True(Host.StepUntil(() => account.IsReady, 1f, 0.05f));
+        backend = BackendServer.Start();
+        account = Boot(backend.BaseUrl);
     }
 
     public override void Dispose()
