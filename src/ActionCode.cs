@@ -1,6 +1,6 @@
 /// <summary>
 /// The character's states. Each value is the index of its action in CharStateMachine's actions array;
-/// STOPPED lies past the last action, so switching to it leaves the current action as it is.
+/// STOPPED lies past the last action: switching to it leaves the character with no action.
 /// </summary>
 public enum ActionCode
 {

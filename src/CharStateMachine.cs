@@ -220,6 +220,7 @@ public class CharStateMachine : MonoBehaviour
             if (comboEffect == null)
         	{
                 Debug.LogWarning("combo effect couldnt instantiate");
+                AudioManager.Instance.StopMusic("Combo");
                 return;
         	}
 			// Attached to the player first, then moved to the hips bone when that bone exists.
@@ -443,13 +444,14 @@ public class CharStateMachine : MonoBehaviour
 
     public void SwitchTo(ActionCode toState, params object[] list)
     {
-        // An out-of-range code is silently ignored and leaves the current action untouched.
-        if (actions == null || (int)toState >= actions.Length)
+        if (actions == null)
             return;
 
-        IAction nextAction = actions[(int)toState];
+        // STOPPED has no action: switching to it leaves no current action, so nothing moves until
+        // Restart.
+        IAction nextAction = (int)toState < actions.Length ? actions[(int)toState] : null;
 
-        //it means its the first state
+        //it means its the first state, or the one after STOPPED
         if (currentAction != null)
         {
             currentAction.GetOut();
@@ -497,7 +499,7 @@ public class CharStateMachine : MonoBehaviour
     {
         if (currentAction != null)
             return currentAction.GetState();
-        // With no action set yet, this reports STOPPED.
+        // With no action set, before the first switch or after STOPPED, this reports STOPPED.
         return ActionCode.STOPPED;
     }
 
@@ -942,7 +944,8 @@ public class CharStateMachine : MonoBehaviour
 
     public void OnExitBossArea()
     {
-        bossAreaCounter--;
+        // Clamped at zero like the lane counter, since a respawn resets it while inside.
+        bossAreaCounter = Mathf.Max(0, bossAreaCounter - 1);
         if (bossAreaCounter <= 0 && subState == SubState.AttackingBoss)
         {
             subState = SubState.None;

@@ -108,7 +108,8 @@ public class GameLogic : MonoBehaviorSingleton<GameLogic>
     /// </summary>
     void OnCharChangeState(object sender, GameEvent e)
     {
-        if (((CharChangeState)e).CurrentState.GetState() == ActionCode.RAGDOLL)
+        IAction state = ((CharChangeState)e).CurrentState;
+        if (state != null && state.GetState() == ActionCode.RAGDOLL)
             playerDied = true;
     }
 }

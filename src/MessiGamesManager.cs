@@ -32,7 +32,7 @@ public class MessiGamesManager : MonoBehaviour {
 	
 	void Awake(){
 		MessiGames.Init("YOUR_GAME_ID");
-		MessiGames.ApiURL = "http://api.game-network.example/v1";
+		MessiGames.ApiURL = "https://api.game-network.example/v1";
 		MessiGames.FacebookId = PlayerAccount.Instance.facebookData.UserId;
 		MessiGames.PromoCode = PlayerAccount.Instance.playerSettings.PromoCode;
 	}

@@ -355,9 +355,9 @@ public class MissionDetailsScreen : MonoBehaviour, IBoostButtons
 	}
 
 	/// <summary>
-	/// Removes what Start added, so the localization event stops calling into this disabled screen.
+	/// Removes what Start added, so the localization event stops calling into this destroyed screen.
 	/// </summary>
-	void OnDisable()
+	void OnDestroy()
 	{
 		playButton.onClick.RemoveListener(this.OnPlayBtnClick);
 		GUI3DLocalization.Instance.RefreshLanguageEvent -= RefreshTexts;

@@ -236,7 +236,7 @@ public class MissionSelectBtn : MonoBehaviour
 		LoadObjectivesDescription();
 	}
 
-	void OnDisable()
+	void OnDestroy()
 	{
 		this.button1.onClick.RemoveListener(this.OnPlayBtn);
 		this.button2.onClick.RemoveListener(this.OnPlayBtn);

@@ -231,11 +231,10 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 
 	void Update()
 	{
-	    // The else branch also runs while no server singleton exists, so polling stops in that
-	    // case as well as after Init.
-	    if( !isReady && MonoBehaviorSingleton<GameServer>.IsAvailable() )
+	    // Polls until the server singleton exists and is ready, then stops after Init.
+	    if( !isReady )
 		{
-			if( ((EarthRushServer)GameServer.Instance).IsReady )
+			if( MonoBehaviorSingleton<GameServer>.IsAvailable() && ((EarthRushServer)GameServer.Instance).IsReady )
 			{
 				Init();
 			}
@@ -485,9 +484,9 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 				lastLocation = newLocProg.Id;
 			}
 			// Upgrades an old save. If a mission of the last stored location that unlocks the next
-			// one has its primary objective done, the next location is created. Missions are
-			// paired with definitions by index, only over the shorter list. Nothing is saved here;
-			// DeserializeData saves afterwards.
+			// one has its primary objective done, the next location, if there is one, is created.
+			// Missions are paired with definitions by index, only over the shorter list. Nothing is
+			// saved here; DeserializeData saves afterwards.
 			if( saveVersion != CurrentBundleVersion.version)
 			{
 				Debug.Log("---------- LocationProgress - Converting from 1.0.10 --------------");
@@ -496,7 +495,7 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 				for(int i=0 ;i<actualLocation.Missions.Count && i<actualLoc.Missions.Count ;i++ )
 				{
 					Mission actualMis = actualLocation.Missions[i];
-					if( actualMis.unlockNextLocation && actualLoc.Missions[i].PrimaryObjective )
+					if( actualMis.unlockNextLocation && actualLoc.Missions[i].PrimaryObjective && lastLocation < MissionManager.Instance.Locations.Count-1 )
 					{
 						CreateLocation( ++lastLocation, false);
 						break;

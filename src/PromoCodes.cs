@@ -57,6 +57,7 @@ public class PromoCodes : MonoBehaviorSingleton<PromoCodes>  {
                 OnPromoCodeRedeemed(www.text, www.error);
             }
         }
+        www.Dispose();
     } 
     #endregion
 }

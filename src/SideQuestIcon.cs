@@ -15,11 +15,23 @@ public class SideQuestIcon : MonoBehaviour
 	public float delayDuration = 2f;
 
 	/// <summary>
-	/// Restarts the 2 s delay and turns on the icon, this script and the bob.
+	/// Restarts the 2 s delay and the fade from full alpha, and turns on the icon, this script and
+	/// the bob.
 	/// </summary>
 	public void StartAnim()
 	{
 		delayDuration = 2f;
+		t = 0f;
+		alpha = 1f;
+		Color myColor = shadow.effectColor;
+		myColor.a = alpha-0.04f;
+		shadow.effectColor = myColor;
+		myColor = txt.color;
+		myColor.a = alpha-0.04f;
+		txt.color = myColor;
+		myColor = myImage.color;
+		myColor.a = alpha;
+		myImage.color = myColor;
 		gameObject.SetActive(true);
 		this.enabled = true;
 		animPos.enabled = true;

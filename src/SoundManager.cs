@@ -310,7 +310,7 @@ public class SoundManager : MonoBehaviorSingleton<SoundManager>
 
     public SoundChannel PlayFx(SoundPropDynamic soundPropDynamic)
     {
-        if (Destroyed)
+        if (Destroyed || soundPropDynamic == null)
             return null;
 
         return fxGroup.Play(soundPropDynamic.GetSoundProp());

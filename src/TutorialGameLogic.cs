@@ -105,6 +105,7 @@ public class TutorialGameLogic : IGameLogic
 
     public void Stop()
     {
+        currentState = GameLogicState.Stopped;
         MonoBehaviorSingleton<ScoreManager>.Instance.StopTime();
     }
 

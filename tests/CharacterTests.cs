@@ -160,7 +160,13 @@ public class CharacterTests : GameTest
         Assert.Equal(1, switches);
         GameEventDispatcher.RemoveListener("CharChangeState", count);
 
+        // A respawn inside a boss area clears it; leaving it then leaves the count at zero.
+        sm.OnEnterBossArea();
         sm.ResetChar(true);
+        sm.OnExitBossArea();
+        sm.OnEnterBossArea();
+        Assert.True(sm.AlreadyInsideBossArea());
+        sm.OnExitBossArea();
         Assert.Equal(ActionCode.RESPAWN, sm.GetCurrentState());
         Assert.False(sm.TouchingKillingSurface);
         Assert.Equal(0f, t.position.x);

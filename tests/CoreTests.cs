@@ -126,8 +126,13 @@ public class CoreTests : GameTest
         account.playerGameState.firstMissionWon = true;
         account.AddSoftCash(250);
 
+        // Second start with the profile up before the game server: it waits for the server.
         Scene.Clear();
-        account = Boot();
+        Backend(backend.BaseUrl);
+        account = Make("PlayerAccount", typeof(PlayerAccount)).GetComponent<PlayerAccount>();
+        Host.Step(0.05f);
+        Make("EarthRushServer", typeof(EarthRushServer));
+        Assert.True(Host.StepUntil(() => account.IsReady, 5f, 0.05f));
         Assert.Equal(3, account.playerSettings.contSessions);
         Assert.Equal(250, account.GetWallet().SoftCash);
         Assert.True(account.playerGameState.firstMissionWon);
@@ -167,6 +172,12 @@ public class CoreTests : GameTest
 
         var saved = (Hashtable)MiniJSON.jsonDecode(StringUtil.DecodeFrom64(PlayerPrefs.GetString("data")));
         Assert.Equal(CurrentBundleVersion.version, CurrentBundleVersion.Deserialize(saved));
+
+        // Stopped at the last location with its unlocking mission won: no location past the list.
+        ((ArrayList)save["locationProgress"]).Add(new Hashtable { ["id"] = 1, ["Missions"] = new ArrayList { new Hashtable { ["id"] = 0, ["primaryObjective"] = true } } });
+        PlayerPrefs.SetString("data", StringUtil.EncodeTo64(MiniJSON.jsonEncode(save)));
+        MissionManager.Instance.Locations[1].Missions.Add(mission);
+        Assert.Equal(2, Make("Reloaded", typeof(PlayerAccount)).GetComponent<PlayerAccount>().GetLocationsUnlocked());
     }
 
     [Fact]
@@ -366,7 +377,7 @@ public class CoreTests : GameTest
         account.playerSettings.PromoCode = "WELCOME10";
         MessiGames.Reported.Clear();
         Make("MessiGamesManager", typeof(MessiGamesManager), typeof(AppsFlyerStartup));
-        Assert.Equal(("YOUR_GAME_ID", "http://api.game-network.example/v1", "fb-42", "WELCOME10"), (MessiGames.GameId, MessiGames.ApiURL, MessiGames.FacebookId, MessiGames.PromoCode));
+        Assert.Equal(("YOUR_GAME_ID", "https://api.game-network.example/v1", "fb-42", "WELCOME10"), (MessiGames.GameId, MessiGames.ApiURL, MessiGames.FacebookId, MessiGames.PromoCode));
         MessiGamesManager.ReportAchievement(MessiGamesManager.TRAIN_COINS, 12);
         Assert.Equal(new KeyValuePair<string, float>("trainingModeCoins", 12), MessiGames.Reported.Single());
         Host.Step(0.05f);

@@ -87,6 +87,15 @@ public class GameModesTests : GameTest
         Assert.True(player.position.z > endZ + 55);
         Assert.Equal(player.position.z - endZ, Distance.Distance, 1);
         Assert.False(level.GetChunkAt(player.position).IsEnd);
+
+        // A stopped tutorial ignores a death instead of restarting the player.
+        var tutorial = new TutorialGameLogic();
+        tutorial.Start();
+        Run(1f);
+        tutorial.Stop();
+        float z = player.position.z;
+        tutorial.PlayerDead();
+        Assert.True(z > 5 && player.position.z == z);
     }
 
     static string[] Music(AudioManager am) =>
@@ -113,6 +122,7 @@ public class GameModesTests : GameTest
         float distance = Distance.Distance;
         Run(0.5f);
         Assert.Equal(distance, Distance.Distance);
+        Assert.Equal(ActionCode.STOPPED, player.GetComponent<CharStateMachine>().GetCurrentState());
         Assert.Equal(sessions + 1, account.playerSettings.contSurvivalSessions);
         Assert.Equal(new[] { "trainingModeTime", "trainingModeDistance", "trainingModeMonssis", "trainingModeCoins" }, MessiGames.Reported.Select(r => r.Key));
         Assert.Equal(new[] { Distance.Time, distance, 0, 3 }, MessiGames.Reported.Select(r => r.Value));

@@ -152,12 +152,17 @@ public class ScreensTests : GameTest
         Host.Step(0.05f);
         items = Current<MissionSelectScreen>(template).items;
         Assert.Equal(4, items.childCount);
+        // An entry and the details screen hidden and shown again still answer their buttons.
+        items.GetChild(0).gameObject.SetActive(false);
+        items.GetChild(0).gameObject.SetActive(true);
         items.GetChild(0).GetComponent<MissionSelectBtn>().button2.onClick.Invoke();
         Host.Step(0.05f);
         var shown = Current<MissionDetailsScreen>(details);
         Assert.Equal("Beach run", shown.missionName.text);
         MonoBehaviorSingleton<AudioManager>.Instance.PlayMusic("Location1");
         int lives = account.playerSettings.Lifes;
+        shown.gameObject.SetActive(false);
+        shown.gameObject.SetActive(true);
         shown.playButton.onClick.Invoke();
         Assert.Equal(lives - 1, account.playerSettings.Lifes);
         Assert.True(Current<Probe>(story) != null && !Playing("Location1") && Playing("Play"));
@@ -414,6 +419,11 @@ public class ScreensTests : GameTest
         Run(1f, 0.25f);
         Assert.False(icon.enabled || icon.animPos.enabled);
         Assert.Equal(0f, icon.myImage.color.a, 3);
+        // A second start shows it again and replays the fade.
+        icon.StartAnim();
+        Assert.Equal(1f, icon.myImage.color.a, 3);
+        Run(2.75f, 0.25f);
+        Assert.Equal(0.5f, icon.myImage.color.a, 3);
     }
 
     [Fact]
