@@ -23,15 +23,7 @@ public class SideQuestIcon : MonoBehaviour
 		delayDuration = 2f;
 		t = 0f;
 		alpha = 1f;
-		Color myColor = shadow.effectColor;
-		myColor.a = alpha-0.04f;
-		shadow.effectColor = myColor;
-		myColor = txt.color;
-		myColor.a = alpha-0.04f;
-		txt.color = myColor;
-		myColor = myImage.color;
-		myColor.a = alpha;
-		myImage.color = myColor;
+		ApplyAlpha();
 		gameObject.SetActive(true);
 		this.enabled = true;
 		animPos.enabled = true;
@@ -49,15 +41,7 @@ public class SideQuestIcon : MonoBehaviour
 		{
 			t += Time.unscaledDeltaTime/alphaDownDuration;
 			alpha = Mathf.Lerp(1f,0f,t);
-			Color myColor = shadow.effectColor;
-			myColor.a = alpha-0.04f;
-			shadow.effectColor = myColor;
-			myColor = txt.color;
-			myColor.a = alpha-0.04f;
-			txt.color = myColor;
-			myColor = myImage.color;
-			myColor.a = alpha;
-			myImage.color = myColor;
+			ApplyAlpha();
 			
 			if (t >= 1f)
 			{
@@ -65,5 +49,21 @@ public class SideQuestIcon : MonoBehaviour
 				animPos.enabled = false;
 			}  
 		}
+	}
+
+	/// <summary>
+	/// Gives the image the current alpha, and the shadow and text 0.04 less.
+	/// </summary>
+	void ApplyAlpha()
+	{
+		Color myColor = shadow.effectColor;
+		myColor.a = alpha-0.04f;
+		shadow.effectColor = myColor;
+		myColor = txt.color;
+		myColor.a = alpha-0.04f;
+		txt.color = myColor;
+		myColor = myImage.color;
+		myColor.a = alpha;
+		myImage.color = myColor;
 	}
 }
