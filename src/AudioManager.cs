@@ -95,17 +95,17 @@ public class AudioManager : MonoBehaviorSingleton<AudioManager>
             playingMusic.Clear();
         }
         CreateAudioSourceMusic();
-        int actua = musicAudioSource.Count - 1;
+        int newest = musicAudioSource.Count - 1;
         // An unknown name throws here, unlike PlaySound, which only logs a warning.
-        musicAudioSource[actua].clip = music[name];
-        musicAudioSource[actua].loop = loop;
-        musicAudioSource[actua].Play();
+        musicAudioSource[newest].clip = music[name];
+        musicAudioSource[newest].loop = loop;
+        musicAudioSource[newest].Play();
         // Playing the same name again without cancelling leaves the older source playing, but the
         // map then points only to the newest.
         if (playingMusic.ContainsKey(name)) {
-            playingMusic[name]=musicAudioSource[actua];
+            playingMusic[name]=musicAudioSource[newest];
         } else {
-            playingMusic.Add(name, musicAudioSource[actua]);
+            playingMusic.Add(name, musicAudioSource[newest]);
         }
     }
 

@@ -856,7 +856,7 @@ public class CharStateMachine : MonoBehaviour
         return string.Compare(groundTag, "Bouncer", true) != 0;
     }
 
-    public void KillPlayer(Vector3 killingForceDirection, float killingForceMarnitude, DeathType deathType)
+    public void KillPlayer(Vector3 killingForceDirection, float killingForceMagnitude, DeathType deathType)
     {
         // Only the first call takes effect until cleanKillingState clears the flag.
         if (!TouchingKillingSurface)
@@ -870,7 +870,7 @@ public class CharStateMachine : MonoBehaviour
                 case DeathType.KILLING_SURFACE:
                     SwitchTo(ActionCode.RAGDOLL);
                     KillingResponseDirection = killingForceDirection;
-                    KillingResponseForce = killingForceMarnitude;
+                    KillingResponseForce = killingForceMagnitude;
                     break;
 
                 case DeathType.FALL:

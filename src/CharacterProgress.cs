@@ -114,28 +114,28 @@ public struct CharacterProgressData
 		{
 			case "1.0.10":
 				Debug.Log ("---------- CharacterProgress - Converting from 1.0.10 --------------");
-				CharacterProgressData1010 _CharacterProgress1010Data = new CharacterProgressData1010(ht);
-				id = _CharacterProgress1010Data.id;
+				CharacterProgressData1010 progressData1010 = new CharacterProgressData1010(ht);
+				id = progressData1010.id;
 				// Each range above 1 sets a minimum level of ten times the range. For example,
 				// range 3 gives at least level 30. Range 1 keeps the saved level.
 				int levelFromRange = 0;
-				if (_CharacterProgress1010Data.range > 1)
+				if (progressData1010.range > 1)
 				{
-					levelFromRange = 10 * _CharacterProgress1010Data.range;
+					levelFromRange = 10 * progressData1010.range;
 				}
 
-				if (_CharacterProgress1010Data.level < levelFromRange)
+				if (progressData1010.level < levelFromRange)
 				{
 					level = levelFromRange;
 				}
 				else
 				{
-					level = _CharacterProgress1010Data.level;
+					level = progressData1010.level;
 				}
 
 				// Each card beyond the first adds RepeatedCardXP. For example, 4 cards at 50 each
 				// add 150 XP. With the default of one card, nothing is added.
-				xP = _CharacterProgress1010Data.xP  + ((_CharacterProgress1010Data.cardsCount-1) * MasterList<SettingsMasterList, SettingEntry>.Instance.GetEntryById("RepeatedCardXP").IntValue);
+				xP = progressData1010.xP  + ((progressData1010.cardsCount-1) * MasterList<SettingsMasterList, SettingEntry>.Instance.GetEntryById("RepeatedCardXP").IntValue);
 				LevelExperienceEntry entry = MasterList<LevelExperienceMasterList, LevelExperienceEntry>.Instance.GetEntryById(level.ToString());
 				// Surplus XP is rolled into further levels, checked against each level's
 				// threshold. XP equal to the threshold stays unspent. At LevelCap the leftover XP
@@ -157,22 +157,22 @@ public struct CharacterProgressData
 				// A character counts as finished only if conversion reaches the cap.
 				characterFinished = (level == ExperienceManager.LevelCap);
 				newCard = false;
-				jalbetiaDefinition = _CharacterProgress1010Data.jalbetiaDefinition;
+				jalbetiaDefinition = progressData1010.jalbetiaDefinition;
 
 		
 				// Boosts used to be stored per character. Boosts that are still running move onto
 				// the account with their remaining minutes, and expired ones are dropped. This
 				// needs PlayerAccount.Instance to exist while loading.
-				List<BoostView> BoostVoews = _CharacterProgress1010Data.jalbetiaBoosts.GetEnabledBoosts();
-				for(int i = 0; i < BoostVoews.Count; i++)
+				List<BoostView> boostViews = progressData1010.jalbetiaBoosts.GetEnabledBoosts();
+				for(int i = 0; i < boostViews.Count; i++)
 				{
-					DateTime expireTime = Convert.ToDateTime(BoostVoews[i].timeExpire);
+					DateTime expireTime = Convert.ToDateTime(boostViews[i].timeExpire);
 					DateTime now = DateTime.Now;
-					int date = DateTime.Compare(expireTime, now);
-					if(date > 0)
+					int comparison = DateTime.Compare(expireTime, now);
+					if(comparison > 0)
 					{
 						TimeSpan tM = expireTime-now;
-						PlayerAccount.Instance.MessiBoosts.ActivateBoost(BoostVoews[i].id, (float)tM.TotalMinutes, BoostVoews[i].multiplier);
+						PlayerAccount.Instance.MessiBoosts.ActivateBoost(boostViews[i].id, (float)tM.TotalMinutes, boostViews[i].multiplier);
 					}
 				}
 

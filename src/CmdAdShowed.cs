@@ -15,11 +15,11 @@ public class CmdAdShowed : MonoBehaviour {
 
 		string strencoded = StringUtil.EncodeTo64(Utils.GetDeviceUniqueId());
 
-		string datancoded = string.Format("{0}.{1}",adId,strencoded);
+		string dataencoded = string.Format("{0}.{1}",adId,strencoded);
 
 		WWWForm form = new WWWForm();
 		form.AddField("op", "aws");
-		form.AddField("dt", datancoded);
+		form.AddField("dt", dataencoded);
 		
 		www = new WWW(BlackLordInfo.Instance.GetURL(), form);
 		

@@ -26,11 +26,11 @@ public class CmdGetAd : MonoBehaviour {
 		}
 		
 		string strencoded = StringUtil.EncodeTo64(Utils.GetDeviceUniqueId());
-		string datancoded = string.Format("sj.{0}.{1}.{2}",CurrentBundleVersion.version,platform,strencoded);
+		string dataencoded = string.Format("sj.{0}.{1}.{2}",CurrentBundleVersion.version,platform,strencoded);
 		
 		WWWForm form = new WWWForm();
 		form.AddField("op", "ga");
-		form.AddField("dt", datancoded);
+		form.AddField("dt", dataencoded);
 		
 		www = new WWW(BlackLordInfo.Instance.GetURL(), form);
 		

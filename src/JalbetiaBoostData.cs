@@ -42,7 +42,7 @@ public struct JalbetiaBoostData
         }
     }
 
-    public void Serialize(Hashtable boostsHT)
+    public void Serialize(Hashtable accountHT)
     {
         Hashtable jsonBoost = new Hashtable();
         foreach(string boost in enabledBoosts.Keys)
@@ -53,7 +53,7 @@ public struct JalbetiaBoostData
             jsonBoost[boost] = boostData;
         }
         // Replaces any existing "boosts" entry, so the saved set matches enabledBoosts exactly.
-        boostsHT["boosts"] = jsonBoost;
+        accountHT["boosts"] = jsonBoost;
     }
 
     public Dictionary<string, EnabledBoostData> enabledBoosts;

@@ -52,7 +52,7 @@ public class JalbetiaBoosts
 	/// <summary>
 	/// A purchase saves the account straight away. ActivateBoost alone does not save.
 	/// </summary>
-	public void BoostPruchased(string shopItemId, float duration, int multiplier)
+	public void BoostPurchased(string shopItemId, float duration, int multiplier)
 	{
 		ActivateBoost(shopItemId, duration, multiplier);
 		PlayerAccount.Instance.Save();
@@ -110,16 +110,16 @@ public class JalbetiaBoosts
 	{
 		foreach(string key in enabledBoosts.Keys)
 		{
-			string[] aUS1 = key.Split(new char[] { 'x'} );
-			if(aUS1[0] == boostId)
+			string[] keyParts = key.Split(new char[] { 'x'} );
+			if(keyParts[0] == boostId)
 			{
 				EnabledBoostData d = enabledBoosts[key];
 
 				DateTime expireTime = Convert.ToDateTime(d.TimeExpire);
 				DateTime now = DateTime.Now;
-				int date = DateTime.Compare(expireTime, now);
+				int comparison = DateTime.Compare(expireTime, now);
 
-				if(date < 0)
+				if(comparison < 0)
 				{
 					// Returning straight after Remove keeps the foreach from continuing over a
 					// modified dictionary. Removal also saves the account.
@@ -137,8 +137,8 @@ public class JalbetiaBoosts
 	{
 		foreach(string key in enabledBoosts.Keys)
 		{
-			string[] aUS1 = key.Split(new char[] { 'x'} );
-			if(aUS1[0] == boostId)
+			string[] keyParts = key.Split(new char[] { 'x'} );
+			if(keyParts[0] == boostId)
 			{
 				EnabledBoostData d = enabledBoosts[key];
 				return d.Multiplier;

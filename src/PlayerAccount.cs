@@ -712,7 +712,7 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 			probabilities.Clear();
 			List<MessiTypes> exceptFIRST = new List<MessiTypes>(MonoBehaviorSingleton<JalbetiaDefinitionsManager>.Instance.messiPerRarity[RarityTypes.Normal]);
 			exceptFIRST.Remove( MessiTypes.FlyingKick);
-			for( int mesiCounter = 0 ; mesiCounter < exceptFIRST.Count ; mesiCounter++ )
+			for( int i = 0 ; i < exceptFIRST.Count ; i++ )
 			{
 				probabilities.Add(1.0/exceptFIRST.Count);
 			}
@@ -759,17 +759,17 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 			// Choose randomly a messiType
 			double random = ((double)UnityEngine.Random.value) * rarityWeightSum;
 			double tableWeight = probabilities[0];
-			int rarityCounter = 0;
+			int typeIndex = 0;
 			for(int j=0 ;j<messiTypesToWin.Count ;j++ )
 			{
 				if( tableWeight < random ){
 					tableWeight += probabilities[j+1];
 				}else
 				{
-					ret.Add( messiTypesToWin[rarityCounter]);
+					ret.Add( messiTypesToWin[typeIndex]);
 					break;
 				}
-				rarityCounter ++;
+				typeIndex ++;
 			}
 		}
 
@@ -803,7 +803,7 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 			wallet.HardCash -=  price;
 		}
 
-		MessiBoosts.BoostPruchased(shopItemId, duration, multiplier);
+		MessiBoosts.BoostPurchased(shopItemId, duration, multiplier);
 		Save();
 	}
 

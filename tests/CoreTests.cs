@@ -284,7 +284,7 @@ public class CoreTests : GameTest
     {
         var account = Boot();
         var boosts = account.MessiBoosts;
-        boosts.BoostPruchased("boostcoinx2", 60, 2);
+        boosts.BoostPurchased("boostcoinx2", 60, 2);
         var first = DateTime.Parse(boosts.BoostExpireTime("boostcoin"));
         Assert.InRange((first - DateTime.Now).TotalMinutes, 58, 61);
         Assert.Contains("boostcoinx2", StringUtil.DecodeFrom64(PlayerPrefs.GetString("data")));
@@ -295,7 +295,7 @@ public class CoreTests : GameTest
         Assert.InRange((DateTime.Parse(boosts.BoostExpireTime("boostcoin")) - DateTime.Now).TotalMinutes, 8, 11);
         Assert.Equal(3, boosts.BoostMultiplier("boostcoin"));
 
-        boosts.BoostPruchased("boostXPx2", -1, 2);
+        boosts.BoostPurchased("boostXPx2", -1, 2);
         Assert.Equal("", boosts.BoostExpireTime("boostXP"));
         Assert.Equal(0, boosts.BoostMultiplier("boostXP"));
         Assert.DoesNotContain("boostXPx2", StringUtil.DecodeFrom64(PlayerPrefs.GetString("data")));
