@@ -104,8 +104,6 @@ public struct CharacterProgressData
 	public JalbetiaDefinition jalbetiaDefinition;
 	public bool newCard;
 
-	private static Dictionary<string, int> rm;
-
 	public CharacterProgressData(string saveVersion, Hashtable ht)
 	{
 		// Only "1.0.10" saves get converted. Every other version string is read as the current

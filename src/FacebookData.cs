@@ -165,8 +165,7 @@ public class FacebookData
 		{
 				if (ht.ContainsKey("facebookData"))
 				{
-						Hashtable fData = new Hashtable();
-						fData = (Hashtable)ht["facebookData"];
+						Hashtable fData = (Hashtable)ht["facebookData"];
 						if(fData.ContainsKey("userId"))
 						{
 								// This is a direct cast, unlike the other strings. A stored userId

@@ -57,8 +57,6 @@ public struct JalbetiaBoostData
     }
 
     public Dictionary<string, EnabledBoostData> enabledBoosts;
-
-    private static Dictionary<string, int> rn;
 }
 
 public struct JalbetiaBoostData1010

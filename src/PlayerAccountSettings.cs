@@ -234,8 +234,7 @@ public class PlayerAccountSettings
 	{
 		if( ht.ContainsKey("playerSettings") )
 		{
-			Hashtable playerSettingsHT = new Hashtable();
-			playerSettingsHT = (Hashtable)ht["playerSettings"];
+			Hashtable playerSettingsHT = (Hashtable)ht["playerSettings"];
 
 			if( playerSettingsHT.ContainsKey("actualCharId"))
 			{
@@ -332,8 +331,7 @@ public class PlayerAccountSettings
 			// Stored counts overwrite matching keys; ids absent from the save keep their current
 			// count.
 			if(playerSettingsHT.Contains ("inventory")) {
-				Hashtable inventoryHT = new Hashtable();
-				inventoryHT = (Hashtable)playerSettingsHT["inventory"];
+				Hashtable inventoryHT = (Hashtable)playerSettingsHT["inventory"];
 				foreach( string key in inventoryHT.Keys)
 				{
 					shopItemsAmount[key] = Convert.ToInt32(inventoryHT[key]);

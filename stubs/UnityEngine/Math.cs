@@ -92,7 +92,7 @@ namespace UnityEngine
         {
             get
             {
-                var f = this * Vector3.forward; var up = this * Vector3.up;
+                var f = this * Vector3.forward;
                 float pitch = -(float)Math.Asin(Mathf.Clamp(f.y, -1, 1)) * Mathf.Rad2Deg;
                 float yaw = (float)Math.Atan2(f.x, f.z) * Mathf.Rad2Deg;
                 var noRoll = Euler(pitch, yaw, 0);

@@ -62,7 +62,7 @@ namespace UnityEngine
                 float t1 = (min[i] - orig[i]) / dir[i], t2 = (max[i] - orig[i]) / dir[i];
                 float sign = -1;
                 if (t1 > t2) { (t1, t2) = (t2, t1); sign = 1; }
-                if (t1 > tMin) { tMin = t1; normal = Vector3.zero; normal = Axis(i, sign); }
+                if (t1 > tMin) { tMin = t1; normal = Axis(i, sign); }
                 tMax = Math.Min(tMax, t2);
                 if (tMin > tMax) { t = 0; return false; }
             }
