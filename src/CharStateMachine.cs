@@ -664,14 +664,12 @@ public class CharStateMachine : MonoBehaviour
     //raycasting
     void updateFloorNormal()
     {
-        // Only layers 8 and 9 count as floor for the slope and grounded checks.
-        int groundMask = (1 << 8) | (1 << 9);
-
+        // Only the ground layers count as floor for the slope and grounded checks.
         RaycastHit objectHit;
         // Rays start at fixed x = -3.5, then 3.5, not at the player's x, 2 units above the player.
         // The second ray is only cast when the first misses.
-        if (Physics.Raycast(new Vector3(-3.5f, playerT.position.y + 2, playerT.position.z), -Vector3.up, out objectHit, Mathf.Infinity, groundMask)
-            || Physics.Raycast(new Vector3(3.5f, playerT.position.y + 2, playerT.position.z), -Vector3.up, out objectHit, Mathf.Infinity, groundMask))
+        if (Physics.Raycast(new Vector3(-3.5f, playerT.position.y + 2, playerT.position.z), -Vector3.up, out objectHit, Mathf.Infinity, MovementHelper.GroundMask)
+            || Physics.Raycast(new Vector3(3.5f, playerT.position.y + 2, playerT.position.z), -Vector3.up, out objectHit, Mathf.Infinity, MovementHelper.GroundMask))
         {
             FloorNormalZ = objectHit.normal.z;
             // Arctangent of the normal component in degrees. For example, normal.z = 0.5 gives

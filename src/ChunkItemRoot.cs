@@ -83,7 +83,7 @@ public class ChunkItemRoot : RuntimeItemRoot
             float minZ = float.MaxValue;
 
             // Lane 0..4 maps to x -7, -3.5, 0, 3.5, 7.
-            float x = (lane - 2) * 3.5f;
+            float x = (lane - MovementHelper.MiddleLane) * 3.5f;
 
             for (int i = 0; i < EnemiesPerLane.Length; i++)
             {

@@ -54,9 +54,9 @@ public class CmdGetAd : MonoBehaviour {
 							return;
 						} else {
 							// Get the error
-							int errbeginpos = strresp.IndexOf("[err]");
+							int errbeginpos = strresp.IndexOf(BlackLordInfo.RESERR_BEGIN);
 							if (errbeginpos != -1) {
-								string strinside = strresp.Substring(errbeginpos+"[err]".Length, strresp.IndexOf ("[/err]")-errbeginpos-"[/err]".Length+1);
+								string strinside = strresp.Substring(errbeginpos+BlackLordInfo.RESERR_BEGIN.Length, strresp.IndexOf (BlackLordInfo.RESERR_END)-errbeginpos-BlackLordInfo.RESERR_END.Length+1);
 								beRes(false, strinside);
 							} else {
 								beRes(false, "Error parsing the response from server. Response: "+strresp+" Error: "+www.error);
@@ -72,7 +72,7 @@ public class CmdGetAd : MonoBehaviour {
 				}
 			} else {
 				accumTime += Time.deltaTime;
-				if (accumTime > 10) {
+				if (accumTime > BlackLordInfo.TIMEOUT) {
 					Debug.Log ("Timeout");
 					waiting = false;
 					beRes(false, www.error);

@@ -57,10 +57,10 @@ public class SurvivalGameLogic : IGameLogic
         AnalyticsManager.LogEvent("LOSE_SURVIVAL", new System.Collections.Generic.Dictionary<string, object>() { { "Distance", MonoBehaviorSingleton<DistanceManager>.Instance.Distance } } );
 
          // Achievements
-        MessiGamesManager.ReportAchievement("trainingModeTime", MonoBehaviorSingleton<DistanceManager>.Instance.Time);
-        MessiGamesManager.ReportAchievement("trainingModeDistance", MonoBehaviorSingleton<DistanceManager>.Instance.Distance);
-        MessiGamesManager.ReportAchievement("trainingModeMonssis", MonoBehaviorSingleton<ScoreManager>.Instance.GetCollectedCountMonssis());
-        MessiGamesManager.ReportAchievement("trainingModeCoins", MonoBehaviorSingleton<ScoreManager>.Instance.GetCollectedCount(PickupType.SoftCash));
+        MessiGamesManager.ReportAchievement(MessiGamesManager.TRAIN_TIME, MonoBehaviorSingleton<DistanceManager>.Instance.Time);
+        MessiGamesManager.ReportAchievement(MessiGamesManager.TRAIN_DISTANCE, MonoBehaviorSingleton<DistanceManager>.Instance.Distance);
+        MessiGamesManager.ReportAchievement(MessiGamesManager.TRAIN_MONSSIS, MonoBehaviorSingleton<ScoreManager>.Instance.GetCollectedCountMonssis());
+        MessiGamesManager.ReportAchievement(MessiGamesManager.TRAIN_COINS, MonoBehaviorSingleton<ScoreManager>.Instance.GetCollectedCount(PickupType.SoftCash));
 
         // Leaderboards
         MonoBehaviorSingleton<SocialManager>.Instance.ReportScore((int)MonoBehaviorSingleton<DistanceManager>.Instance.Distance);

@@ -239,9 +239,9 @@ public class CoreTests : GameTest
         rareOnly.InitFromJson(new Hashtable { ["Id"] = "rare", ["RareProbability"] = 100, ["CardsCount"] = 1 });
         foreach (var t in new[] { MessiTypes.TrainingMessi, MessiTypes.Messibot, MessiTypes.Shaolin, MessiTypes.SuperMessi })
             account.CreateCharacter((int)t, t);
-        account.GetCharacterByType(MessiTypes.TrainingMessi).Level = 30;
-        account.GetCharacterByType(MessiTypes.Messibot).Level = 30;
-        account.GetCharacterByType(MessiTypes.Shaolin).Level = 30;
+        account.GetCharacterByType(MessiTypes.TrainingMessi).Level = ExperienceManager.LevelCap;
+        account.GetCharacterByType(MessiTypes.Messibot).Level = ExperienceManager.LevelCap;
+        account.GetCharacterByType(MessiTypes.Shaolin).Level = ExperienceManager.LevelCap;
         var super = account.GetCharacterByType(MessiTypes.SuperMessi);
         super.Level = 29;
         super.XP = 6000;
@@ -250,7 +250,7 @@ public class CoreTests : GameTest
         (item.bundleDef, item.priceSoftCash) = (new BundleDef(rareOnly), 400);
         Shop.Instance.BuyItem(item);
         Assert.Equal(100, account.GetWallet().SoftCash);
-        Assert.Equal((30, 0, true), (super.Level, super.XP, super.CharacterFinished));
+        Assert.Equal((ExperienceManager.LevelCap, 0, true), (super.Level, super.XP, super.CharacterFinished));
 
         super.XP = 0;
         Shop.Instance.BuyItem(item);   // every rare at the cap: nothing to win, nothing charged
