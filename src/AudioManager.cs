@@ -158,7 +158,7 @@ public class AudioManager : MonoBehaviorSingleton<AudioManager>
         {
             currentMusicID = 1;
         }
-        musicToPlay = locationsMusic[currentMusicID-1].name.ToString();
+        musicToPlay = locationsMusic[currentMusicID-1].name;
         PlayMusic(musicToPlay);
     }
     public void SetMasterVolume(float volume)

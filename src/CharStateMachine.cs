@@ -488,8 +488,7 @@ public class CharStateMachine : MonoBehaviour
 
     public bool CanSwitchTo(ActionCode toState)
     {
-        var toI = (int)toState;
-        if (toI < actions.Length)
+        if ((int)toState < actions.Length)
             return actions[(int)toState].CanGetIn();
         else
             return false;
@@ -647,8 +646,7 @@ public class CharStateMachine : MonoBehaviour
     {
         blobFollowTransform = tf;
 
-        var AssetPath = "Prefabs/Characters/Blob";
-        var asset = Resources.Load(AssetPath, typeof(GameObject)) as GameObject;
+        var asset = Resources.Load("Prefabs/Characters/Blob", typeof(GameObject)) as GameObject;
         var go = Instantiate(asset) as GameObject;
         go.name = "Blob";
         go.transform.localPosition = asset.transform.localPosition;

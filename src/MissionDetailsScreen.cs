@@ -285,7 +285,7 @@ public class MissionDetailsScreen : MonoBehaviour, IBoostButtons
 	{
 		if (!actualMission.isBossMission && this.actualMission.PrimaryObjective.completed && !this.actualMission.anyJalbetiaForSideQuest && this.actualCharacter.Id != (int)this.actualMission.jalbetiaTypeSideQuest)
 		{
-			string Messiname = GUI3DLocalization.Instance.GetText("CharacterNames", this.actualMission.jalbetiaTypeSideQuest.ToString(), this.actualMission.jalbetiaTypeSideQuest.ToString().ToString());
+			string Messiname = GUI3DLocalization.Instance.GetText("CharacterNames", this.actualMission.jalbetiaTypeSideQuest.ToString(), this.actualMission.jalbetiaTypeSideQuest.ToString());
 			string title = GUI3DLocalization.Instance.GetText("MissionDetails", "CardNeededToPlayTitleTxt", "!BAD_TEXT");
 			string text = GUI3DLocalization.Instance.GetText("MissionDetails", "CardNeededToPlayDescrTxt", "!BAD_TEXT");
 			text = string.Format(text, Messiname);

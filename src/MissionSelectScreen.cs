@@ -99,7 +99,7 @@ public class MissionSelectScreen : GUI3DScreenWithParameters<UnlockNewItem>
 	private void OnMissionScrollSelected()
 	{
 		if (missionSideQuestUnlocked != null)
-			missionSideQuestUnlocked.GetComponent<MissionSelectBtn>().EnableSideQuest();
+			missionSideQuestUnlocked.EnableSideQuest();
 
 		missionUnlocked.UnlockMission();
 		missionUnlocked = null;

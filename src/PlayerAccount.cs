@@ -160,8 +160,7 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 	
 	public int GetLocationsUnlocked()
 	{
-		int locIdTop = locationProgress.Count;
-		return locIdTop;
+		return locationProgress.Count;
 	}
 	
 	public LocationProgress GetLocationProgress(int id)
