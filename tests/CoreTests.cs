@@ -11,7 +11,7 @@ using MessiGamesSDK;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-4, 11, 12, 14: boot, profile, economy, boosts, ads, promo codes, SDK.</summary>
+/// <summary>Boot, profile, economy, boosts, ads, promo codes and the SDKs.</summary>
 public class CoreTests : GameTest
 {
     readonly BackendServer backend = BackendServer.Start();
@@ -262,7 +262,7 @@ public class CoreTests : GameTest
     [Fact]
     public void MissionFinished_UnlocksNextLocation_ReportsLocationAchievementOnce()
     {
-        // Uses MissionManager, Mission and Objective of the game-modes area as their declarations give them.
+        // Uses MissionManager, Mission and Objective as their declarations give them.
         var account = Boot();
         MessiGames.Reported.Clear();
         var unlocking = new Mission { unlockNextLocation = true, PrimaryObjective = new Objective { Type = ObjectiveType.None, completed = true } };

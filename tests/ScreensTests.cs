@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 5, 6, 7, 13, 17: screens built as their scenes hold them (tests/Resources/Screens) on a booted profile.</summary>
+/// <summary>Screens built as their scenes hold them (tests/Resources/Screens) on a booted profile.</summary>
 public class ScreensTests : GameTest
 {
     PlayerAccount account;
