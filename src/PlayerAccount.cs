@@ -792,7 +792,7 @@ public class PlayerAccount : MonoBehaviorSingleton<PlayerAccount>
 		}
 	}
 
-	public void PurchaseBundle( string shopItemId, int price, CashTypes cashType, float duration, int multiplier ){
+	public void PurchaseBoost( string shopItemId, int price, CashTypes cashType, float duration, int multiplier ){
 		
 		if( cashType == CashTypes.Soft)
 		{

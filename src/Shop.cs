@@ -49,7 +49,7 @@ public class Shop
 			break;
 		case ShopItemType.BoostCoin:
 		case ShopItemType.BoostXP:
-			account.PurchaseBundle( item.id, price, cashType, item.duration, item.multiplier );
+			account.PurchaseBoost( item.id, price, cashType, item.duration, item.multiplier );
 			break;
 		case ShopItemType.Bundle:
 			if( account.PurchaseBundle( item.bundleDef, price, cashType ) != null && freeCard )
