@@ -250,7 +250,7 @@ public class CoreTests : GameTest
         (item.bundleDef, item.priceSoftCash) = (new BundleDef(rareOnly), 400);
         Shop.Instance.BuyItem(item);
         Assert.Equal(100, account.GetWallet().SoftCash);
-        Assert.Equal((ExperienceManager.LevelCap, 0, true), (super.Level, super.XP, super.CharacterFinished));
+        Assert.Equal((30, 0, true), (super.Level, super.XP, super.CharacterFinished));
 
         super.XP = 0;
         Shop.Instance.BuyItem(item);   // every rare at the cap: nothing to win, nothing charged

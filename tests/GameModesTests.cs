@@ -242,7 +242,7 @@ public class GameModesTests : GameTest
         // Range 2 (level 29) multiplies by 1.2: score 2400; XP 2800 + 2 * 2400 = 7600 passes level 29 (2900),
         // and the 4700 left at the cap (30) are dropped. The coin boost has expired.
         MonoBehaviorSingleton<ExperienceManager>.Instance.EndSurvival();
-        Assert.Equal(ExperienceManager.LevelCap, character.Level);
+        Assert.Equal(30, character.Level);
         Assert.Equal(0, character.XP);
         Assert.Equal(2400, account.playerSettings.MaxScoreSurvival);
         Assert.Equal(7, account.GetWallet().SoftCash);
